@@ -1,0 +1,33 @@
+using System;
+using System.IO;
+
+namespace Easy_Disk_Catalog_Maker
+{
+    /// <summary>
+    /// Used to display a disk drive in the combobox
+    /// </summary>
+    public class ComboBoxItem
+    {
+        public DriveInfo Drive { get; set; }
+
+        public override string ToString()
+        {
+            string VolumeName = null;
+            try
+            {
+                // VolumeLabel can throw when the drive is not ready, so failures fall through to
+                // showing the root name.
+                VolumeName = Drive.VolumeLabel;
+            }
+            catch (Exception) { }
+
+            if (!Drive.IsReady || string.IsNullOrEmpty(VolumeName))
+            {
+                return Drive.Name;
+            }
+            // Drive.Name is a root like "C:\", so the first two characters keep the letter and
+            // colon, giving e.g. "Backup (D:)".
+            return string.Format("{0} ({1})", VolumeName, Drive.Name.Substring(0, 2));
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Easy_Disk_Catalog_Maker;
+
+internal class NativeMethods
+{
+    /// <summary>
+    /// ShowWindow state that restores a minimized or maximized window to its normal size and
+    /// position.
+    /// </summary>
+    internal const uint SW_RESTORE = 0x09;
+
+    [DllImport("User32.dll")]
+    internal static extern int ShowWindow(IntPtr hWnd, uint Msg);
+}
