@@ -27,7 +27,7 @@ namespace Easy_Disk_Catalog_Maker
             }
             // Drive.Name is a root like "C:\", so the first two characters keep the letter and
             // colon, giving e.g. "Backup (D:)".
-            return string.Format("{0} ({1})", VolumeName, Drive.Name.Substring(0, 2));
+            return string.Format("{0} ({1})", VolumeName, Drive.Name.Substring(0, Math.Min(2, Drive.Name.Length)));
         }
     }
 }

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using SevenZip;
 using System.IO;
 using System.Threading;
-using Easy_Disk_Catalog_Maker.Ex;
 using Easy_Disk_Catalog_Maker.Properties;
 
 namespace Easy_Disk_Catalog_Maker

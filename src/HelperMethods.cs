@@ -635,6 +635,18 @@ namespace Easy_Disk_Catalog_Maker
         }
 
         /// <summary>
+        /// Scale an image for its preview, keeping the image's own format.
+        /// </summary>
+        public static byte[] CompressImage(MemoryStream memoryStream, string extension)
+        {
+            using (var image = new ImageMagick.MagickImage(memoryStream))
+            {
+                image.Resize();
+                return image.ToByteArray();
+            }
+        }
+
+        /// <summary>
         /// Scale image to keep width and height in defined maximum.
         /// </summary>
         private static void Resize(this ImageMagick.IMagickImage image)
@@ -657,7 +669,7 @@ namespace Easy_Disk_Catalog_Maker
                     maxHeight = maxH;
                     maxWidth = (int)(maxH*aspect);
                 }
-                image.Resize(maxWidth, maxHeight);
+                image.Resize((uint)maxWidth, (uint)maxHeight);
             }
             else
             {
