@@ -79,9 +79,9 @@ namespace Easy_Disk_Catalog_Maker
             {
                 var dataTable = new DataTable();
                 using (var command = Command(connection, sql, null, parameters))
-                using (var reader = command.ExecuteReader())
+                using (var adapter = new SQLiteDataAdapter(command))
                 {
-                    dataTable.Load(reader);
+                    adapter.Fill(dataTable);
                 }
 
                 return dataTable;

@@ -10,7 +10,7 @@ namespace Tests
     /// </summary>
     public sealed class TestCatalog : IDisposable
     {
-        public string Folder { get; } = Path.Combine(Path.GetTempPath(), "edcm-" + Guid.NewGuid().ToString("N"));
+        public string Folder { get; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "edcm-" + Guid.NewGuid().ToString("N"));
         public string Path { get; }
 
         public TestCatalog()
@@ -30,7 +30,7 @@ namespace Tests
         /// </summary>
         public static object Call(object form, string method, params object[] args)
         {
-            return form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+            return form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
                 .Invoke(form, args);
         }
 
