@@ -300,7 +300,7 @@ public class ObjectListView : ListView, ISupportInitialize
         if (CustomSorter != null && LastSortColumn != null && LastSortOrder != SortOrder.None) CustomSorter(LastSortColumn, LastSortOrder);
         AutoSizeFillColumns();
         UpdateEmptyListMsg();
-        OnSelectionChanged(EventArgs.Empty);
+        if (!selected.Cast<object>().SequenceEqual(SelectedObjects.Cast<object>())) OnSelectionChanged(EventArgs.Empty);
     }
 
     private bool MakeGroups(List<object> models, List<OLVListItem> items)
