@@ -111,7 +111,8 @@ public class OLVColumn : ColumnHeader
         var type = member is PropertyInfo p ? p.PropertyType : (member as FieldInfo)?.FieldType;
         if (type == null || member is PropertyInfo { CanWrite: false }) return;
         var target = Nullable.GetUnderlyingType(type) ?? type;
-        if (value != null && !target.IsInstanceOfType(value)) value = Convert.ChangeType(value, target);
+        if (value != null && !target.IsInstanceOfType(value))
+            try { value = Convert.ChangeType(value, target); } catch (Exception e) when (e is FormatException or InvalidCastException or OverflowException) { return; }
         if (member is PropertyInfo pi) pi.SetValue(rowObject, value, null); else ((FieldInfo)member).SetValue(rowObject, value);
     }
 
@@ -133,6 +134,7 @@ public class ObjectListView : ListView, ISupportInitialize
     private List<object> _objects = new();
     private ModelFilter _modelFilter;
     private bool _building, _selectionPending;
+    private MouseButtons _headerButton;
     private readonly Label _emptyLabel;
     private TextBox _editor;
     private CellEditEventArgs _editArgs;
@@ -141,7 +143,7 @@ public class ObjectListView : ListView, ISupportInitialize
     {
         View = View.Details;
         _emptyLabel = new Label { AutoSize = false, TextAlign = ContentAlignment.MiddleCenter, ForeColor = Color.Gray, Visible = false };
-        Controls.Add(_emptyLabel);
+        EditorHost.Controls.Add(_emptyLabel);
         HookHeader();
     }
 
@@ -277,6 +279,7 @@ public class ObjectListView : ListView, ISupportInitialize
     public virtual void BuildList()
     {
         var selected = SelectedObjects;
+        var top = View == View.Details ? (TopItem as OLVListItem)?.RowObject : null;
         _building = true;
         BeginUpdate();
         try
@@ -291,6 +294,7 @@ public class ObjectListView : ListView, ISupportInitialize
             base.ShowGroups = grouped;
             Items.AddRange(items.ToArray());
             foreach (var it in items) it.Selected = selected.Contains(it.RowObject);
+            if (top != null && ModelToItem(top) is { } topItem) TopItem = topItem;
         }
         finally
         {
@@ -300,7 +304,7 @@ public class ObjectListView : ListView, ISupportInitialize
         if (CustomSorter != null && LastSortColumn != null && LastSortOrder != SortOrder.None) CustomSorter(LastSortColumn, LastSortOrder);
         AutoSizeFillColumns();
         UpdateEmptyListMsg();
-        if (!selected.Cast<object>().SequenceEqual(SelectedObjects.Cast<object>())) OnSelectionChanged(EventArgs.Empty);
+        if (!selected.Cast<object>().SequenceEqual(SelectedObjects.Cast<object>())) OnSelectedIndexChanged(EventArgs.Empty);
     }
 
     private bool MakeGroups(List<object> models, List<OLVListItem> items)
@@ -368,14 +372,15 @@ public class ObjectListView : ListView, ISupportInitialize
     protected override void OnColumnClick(ColumnClickEventArgs e)
     {
         base.OnColumnClick(e);
-        if (Columns[e.Column] is not OLVColumn col || !col.Sortable) return;
+        if (_headerButton == MouseButtons.Right || Columns[e.Column] is not OLVColumn col || !col.Sortable) return;
         Sort(col, LastSortColumn == col && LastSortOrder == SortOrder.Ascending ? SortOrder.Descending : SortOrder.Ascending);
     }
 
     protected override void OnSelectedIndexChanged(EventArgs e)
     {
+        if (_building) return;
         base.OnSelectedIndexChanged(e);
-        if (!_building) OnSelectionChanged(e);
+        OnSelectionChanged(e);
     }
 
     protected virtual void OnSelectionChanged(EventArgs e)
@@ -388,8 +393,9 @@ public class ObjectListView : ListView, ISupportInitialize
 
     private void UpdateEmptyListMsg()
     {
-        _emptyLabel.Visible = Items.Count == 0 && !string.IsNullOrEmpty(_emptyLabel.Text);
-        if (!_emptyLabel.Visible) return;
+        var show = Items.Count == 0 && !string.IsNullOrEmpty(_emptyLabel.Text);
+        _emptyLabel.Visible = show;
+        if (!show) return;
         _emptyLabel.BackColor = BackColor;
         _emptyLabel.Font = new Font(Font.FontFamily, Font.Size + 2);
         _emptyLabel.SetBounds(0, View == View.Details ? 30 : 10, ClientSize.Width, 40);
@@ -416,8 +422,9 @@ public class ObjectListView : ListView, ISupportInitialize
     {
         var field = typeof(ListView).GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
             .FirstOrDefault(f => typeof(Control).IsAssignableFrom(f.FieldType) && f.FieldType.Name.Contains("Header"));
-        if (field?.GetValue(this) is Control header)
-            header.MouseUp += (_, e) => { if (e.Button == MouseButtons.Right) ShowColumnMenu(ColumnAt(e.X), header, e.Location); };
+        if (field?.GetValue(this) is not Control header) return;
+        header.MouseDown += (_, e) => _headerButton = e.Button;
+        header.MouseUp += (_, e) => { if (e.Button == MouseButtons.Right) ShowColumnMenu(ColumnAt(e.X), header, e.Location); };
     }
 
     private OLVColumn ColumnAt(int x)
@@ -439,7 +446,7 @@ public class ObjectListView : ListView, ISupportInitialize
     public void StartCellEdit(ListViewItem item, int subItemIndex)
     {
         if (item is not OLVListItem olvItem || subItemIndex < 0 || subItemIndex >= Columns.Count) return;
-        if (Columns[subItemIndex] is not OLVColumn col || !col.IsEditable) return;
+        if (Columns[subItemIndex] is not OLVColumn col) return;
         FinishCellEdit(false);
         Rectangle r;
         if (subItemIndex == 0 || View != View.Details) r = item.GetBounds(ItemBoundsPortion.Label);
@@ -460,13 +467,16 @@ public class ObjectListView : ListView, ISupportInitialize
             if (e.KeyCode is Keys.Enter or Keys.Escape) { e.Handled = e.SuppressKeyPress = true; FinishCellEdit(e.KeyCode == Keys.Enter); }
         };
         _editor.LostFocus += (_, _) => FinishCellEdit(true, true);
-        Controls.Add(_editor);
+        EditorHost.Controls.Add(_editor);
         _editor.BringToFront();
         _editor.Focus();
         _editor.SelectAll();
     }
 
     public bool IsCellEditing => _editor != null;
+
+    // Under Mono the rows are painted by a private child control that would hide an editor or label added to the list itself.
+    private Control EditorHost => typeof(ListView).GetField("item_control", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(this) as Control ?? this;
 
     /// <summary>Ends the edit: commit runs CellEditValidating and CellEditFinishing, then writes the value back.</summary>
     public void FinishCellEdit(bool commit, bool focusLost = false)
@@ -497,7 +507,7 @@ public class ObjectListView : ListView, ISupportInitialize
         }
         _editor = null;
         _editArgs = null;
-        Controls.Remove(editor);
+        editor.Parent?.Controls.Remove(editor);
         editor.Dispose();
         if (!focusLost) Focus();
     }
