@@ -135,14 +135,13 @@ public class ObjectListView : ListView, ISupportInitialize
     private ModelFilter _modelFilter;
     private bool _building, _selectionPending;
     private MouseButtons _headerButton;
-    private readonly Label _emptyLabel;
+    private readonly Label _emptyLabel = new() { AutoSize = false, TextAlign = ContentAlignment.MiddleCenter, ForeColor = Color.Gray, Visible = false };
     private TextBox _editor;
     private CellEditEventArgs _editArgs;
 
     public ObjectListView()
     {
         View = View.Details;
-        _emptyLabel = new Label { AutoSize = false, TextAlign = ContentAlignment.MiddleCenter, ForeColor = Color.Gray, Visible = false };
         EditorHost.Controls.Add(_emptyLabel);
         HookHeader();
     }
