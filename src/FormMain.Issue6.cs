@@ -1,7 +1,5 @@
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
-using BrightIdeasSoftware;
 
 namespace Easy_Disk_Catalog_Maker
 {
@@ -9,17 +7,26 @@ namespace Easy_Disk_Catalog_Maker
     {
         private void ToolStripButtonSearchClick(object sender, EventArgs e)
         {
-            throw new NotImplementedException("issue 6");
+            var search = new SearchDialog();
+            search.ShowDialog();
         }
 
         private void SearchDiskToolStripMenuItemClick(object sender, EventArgs e)
         {
-            throw new NotImplementedException("issue 6");
+            if (objectListViewDisks.SelectedObject != null)
+            {
+                var search = new SearchDialog(objectListViewDisks.SelectedObject, FileSystemObject.SmallImageList);
+                search.ShowDialog();
+            }
         }
 
         private void SearchFolderToolStripMenuItemClick(object sender, EventArgs e)
         {
-            throw new NotImplementedException("issue 6");
+            if (treeListViewFolders.SelectedObject != null)
+            {
+                var search = new SearchDialog(treeListViewFolders.SelectedObject, FileSystemObject.SmallImageList);
+                search.ShowDialog();
+            }
         }
     }
 }
