@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace Easy_Disk_Catalog_Maker;
 
@@ -13,4 +14,10 @@ internal class NativeMethods
 
     [DllImport("User32.dll")]
     internal static extern int ShowWindow(IntPtr hWnd, uint Msg);
+
+    /// <summary>
+    /// Sends a command string to a multimedia device; returns 0 on success.
+    /// </summary>
+    [DllImport("winmm.dll", CharSet = CharSet.Auto)]
+    internal static extern int mciSendString(string command, StringBuilder returnValue, int returnLength, IntPtr callback);
 }
