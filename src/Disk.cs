@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SQLite;
 using System.IO;
 using System.Linq;
+using System.Security;
 
 namespace Easy_Disk_Catalog_Maker
 {
@@ -51,7 +53,7 @@ namespace Easy_Disk_Catalog_Maker
         public static List<Disk> GetDisks()
         {
             var dataTable = new SQLiteDatabase(false).GetDataTable(
-                "SELECT d.*, l.ContactID, c.Name AS Borrower FROM Disks d LEFT JOIN Loan l ON l.id = d.LoanID AND d.LoanID <> 0 " +
+                "SELECT d.*, IFNULL(l.ContactID, 0) AS ContactID, IFNULL(c.Name, '') AS Borrower FROM Disks d LEFT JOIN Loan l ON l.id = d.LoanID AND d.LoanID <> 0 " +
                 "LEFT JOIN Contacts c ON c.id = l.ContactID ORDER BY d.id");
             return dataTable.Rows.Cast<DataRow>().Select(row => new Disk
             {
@@ -126,6 +128,60 @@ namespace Easy_Disk_Catalog_Maker
                 Size = statistics.Sum(disk => disk.Size)
             });
             return statistics;
+        }
+
+        /// <summary>
+        /// A command on the scan's connection inserting the comma-separated columns from their
+        /// @parameters, or with update setting them where id = @id. Values are bound as text, which
+        /// the columns' affinity turns back into numbers (so '0' flags and a uint CRC stay right).
+        /// </summary>
+        public static SQLiteCommand Command(SQLiteConnection connection, string table, string columns, bool update)
+        {
+            var names = columns.Split(',');
+            var command = new SQLiteCommand(update
+                ? $"UPDATE {table} SET {string.Join(", ", names.Select(name => $"{name} = @{name}"))} WHERE id = @id"
+                : $"INSERT INTO {table} ({columns}) VALUES ({string.Join(", ", names.Select(name => "@" + name))})", connection);
+            foreach (var name in update ? names.Concat(new[] { "id" }) : names)
+            {
+                command.Parameters.Add(new SQLiteParameter("@" + name, DbType.String));
+            }
+
+            return command;
+        }
+
+        /// <summary>
+        /// Writes the scan's totals, drive details and date into the disk row; a new row also gets
+        /// the name, category, location and comment, and its id.
+        /// </summary>
+        public void Save(SQLiteConnection connection, bool update)
+        {
+            var values = new Dictionary<string, object>
+            {
+                { "Files", TotalFiles }, { "Folders", TotalFolders }, { "Size", Size }, { "Capacity", Capacity },
+                { "FreeSpace", FreeSpace }, { "Label", SecurityElement.Escape(Label) }, { "DiskType", DiskType },
+                { "FileSystem", FileSystem }, { "SerialNumber", SerialNumber }, { "DriveLetter", SecurityElement.Escape(DriveLetter) },
+                { "ComputerName", ComputerName }, { "ScanDate", ScanDate.ToString("yyyy-MM-dd HH:mm:ss") }
+            };
+            if (!update)
+            {
+                values.Add("Name", SecurityElement.Escape(Name));
+                values.Add("CategoryID", CategoryID);
+                values.Add("LocationID", LocationID);
+                values.Add("Comment", SecurityElement.Escape(Comment));
+            }
+
+            using (var command = Command(connection, "Disks", string.Join(",", values.Keys), update))
+            {
+                foreach (var value in values)
+                {
+                    command.Parameters["@" + value.Key].Value = value.Value;
+                }
+
+                if (update) command.Parameters["@id"].Value = ID;
+                command.ExecuteNonQuery();
+            }
+
+            if (!update) ID = connection.LastInsertRowId;
         }
 
         /// <summary>

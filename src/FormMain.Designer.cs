@@ -1325,6 +1325,7 @@ namespace Easy_Disk_Catalog_Maker
             this.toolStripButtonScanDisk.Name = "toolStripButtonScanDisk";
             this.toolStripButtonScanDisk.Size = new System.Drawing.Size(48, 36);
             this.toolStripButtonScanDisk.Text = "Scan Disk";
+            this.toolStripButtonScanDisk.ButtonClick += new System.EventHandler(this.ToolStripButtonScanDiskClick);
             // 
             // scanDiskToolStripMenuItem
             // 

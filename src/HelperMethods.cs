@@ -634,11 +634,22 @@ namespace Easy_Disk_Catalog_Maker
             return File.ReadAllText(fileName, encoding);
         }
 
+        // Under Mono, ImageMagick's native library carries its own GLib: opened with RTLD_NOW | RTLD_DEEPBIND (10)
+        // before Magick.NET opens it, it keeps to that one instead of the GLib System.Drawing has loaded.
+        [DllImport("libdl.so.2")]
+        private static extern IntPtr dlopen(string fileName, int flags);
+
         /// <summary>
         /// Scale an image for its preview, keeping the image's own format.
         /// </summary>
         public static byte[] CompressImage(MemoryStream memoryStream, string extension)
         {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                dlopen(Path.Combine(Path.GetDirectoryName(typeof(ImageMagick.MagickImage).Assembly.Location),
+                    $"libMagick.Native-Q8-{(RuntimeInformation.OSArchitecture == Architecture.Arm64 ? "arm64" : "x64")}.dll.so"), 10);
+            }
+
             using (var image = new ImageMagick.MagickImage(memoryStream))
             {
                 image.Resize();
