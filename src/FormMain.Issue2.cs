@@ -61,6 +61,7 @@ namespace Easy_Disk_Catalog_Maker
                 return folder.SubFolders;
             };
             olvColumnSize.AspectToStringConverter = HelperMethods.GetSize;
+            InitializeBrowse();
 
             foreach (var drive in DriveInfo.GetDrives())
             {

@@ -278,7 +278,7 @@ public class ObjectListView : ListView, ISupportInitialize
     public virtual void BuildList()
     {
         var selected = SelectedObjects;
-        var top = View == View.Details ? (TopItem as OLVListItem)?.RowObject : null;
+        var top = View == View.Details ? TopItem?.Index ?? 0 : 0;
         _building = true;
         BeginUpdate();
         try
@@ -293,7 +293,7 @@ public class ObjectListView : ListView, ISupportInitialize
             base.ShowGroups = grouped;
             Items.AddRange(items.ToArray());
             foreach (var it in items) it.Selected = selected.Contains(it.RowObject);
-            if (top != null && ModelToItem(top) is { } topItem) TopItem = topItem;
+            if (top > 0 && top < Items.Count) TopItem = Items[top];
         }
         finally
         {
@@ -542,6 +542,8 @@ public class TreeListView : ObjectListView
         _children.Clear();
         base.SetObjects(collection);
     }
+
+    public object GetParent(object model) => model == null ? null : _children.FirstOrDefault(p => p.Value.Contains(model)).Key;
 
     public bool CanExpand(object model) => model != null && (CanExpandGetter?.Invoke(model) ?? false);
     public bool IsExpanded(object model) => model != null && _expanded.Contains(model);
