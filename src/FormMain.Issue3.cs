@@ -41,6 +41,8 @@ namespace Easy_Disk_Catalog_Maker
                 HelperMethods.GenerateCategories(treeViewCategories, 0, false, true);
                 HelperMethods.GenerateLocations(treeViewLocations, 0, false, true);
                 GenerateContacts();
+                // An updated disk is shown anew, not kept as the disk already shown.
+                _previousDiskID = 0;
                 objectListViewDisks.SelectObject(Disk.Disks.Find(disk => disk.ID == scanDialog.ScannedDisk.ID));
                 MessageBox.Show(Resources.Scanning_complete, toolStripButtonScanDisk.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return true;
