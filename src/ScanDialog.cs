@@ -111,6 +111,8 @@ namespace Easy_Disk_Catalog_Maker
             Disk.PreviousFilesWithPreview.Clear();
             Disk.PreviousFilesWithMetadata.Clear();
             Disk.PreviewsToKeep.Clear();
+            // Clear Database removes the previews folder: it is made again for this scan's previews.
+            Directory.CreateDirectory(SQLiteDatabase.PreviewsDirectory);
             Disk.PreviewDirectory = SQLiteDatabase.PreviewsDirectory;
             var previous = new FileSystemObject { DiskID = update?.ID ?? 0 };
             if (update != null)

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using Easy_Disk_Catalog_Maker;
-using Easy_Disk_Catalog_Maker.Properties;
 using SharpCompress.Common;
 using SharpCompress.Writers;
 using Xunit;
@@ -13,13 +12,6 @@ namespace Tests
 {
     public class ScanTests
     {
-        public ScanTests()
-        {
-            // Mono's settings store keeps these strings blank once saved; the scan uses them as shipped.
-            Settings.Default.Archives = ".zip;.7z;.rar;.tar";
-            Settings.Default.ImagePreviewMaxSize = "640x480";
-        }
-
         // A folder with an image, a text file in a subfolder, a zip and an excluded file.
         private static string MakeDisk(TestCatalog catalog)
         {
@@ -69,6 +61,19 @@ namespace Tests
                 var readme = Find(Find(zip, "inner"), "readme.txt");
                 Assert.Equal((3L, "ABC"), (readme.Size, File.ReadAllText(readme.Preview)));
                 Assert.NotEqual(0u, readme.CRC);
+            }
+        }
+
+        [Fact]
+        public void ScanAfterClearingTheDatabaseMakesThePreviewsFolderAgain()
+        {
+            using (var catalog = new TestCatalog())
+            {
+                var folder = MakeDisk(catalog);
+                Directory.Delete(SQLiteDatabase.PreviewsDirectory, true);
+                new ScanDialog(folder).Scan(null);
+
+                Assert.True(File.Exists(Find(Tree(Disk.GetDisks().Single()), "photo.png").Preview));
             }
         }
 
