@@ -19,10 +19,9 @@ namespace Tests
 
         public BrowseTests()
         {
-            _diskID = new SQLiteDatabase(false).Insert("Disks", new Dictionary<string, string>
+            _diskID = TestCatalog.AddDisk("Backup", new Dictionary<string, string>
             {
-                {"Name", "Backup"}, {"Label", "BK"}, {"DiskType", "Fixed"}, {"FileSystem", "ext4"}, {"DriveLetter", _catalog.Folder},
-                {"SerialNumber", "1"}, {"ComputerName", "pc"}, {"ScanDate", "2026-01-01 10:00:00"}, {"Folders", "1"}, {"Files", "3"}
+                {"Label", "BK"}, {"DriveLetter", _catalog.Folder}, {"Folders", "1"}, {"Files", "3"}
             });
             var photos = Add("Folders", 0, "Photos", "File Folder");
             Add("Files", 0, "file10.txt", ".txt");
@@ -56,8 +55,7 @@ namespace Tests
             return new SQLiteDatabase(false).Insert(table, row);
         }
 
-        private T Field<T>(string name) => (T) typeof(FormMain).GetField(name,
-            System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(_form);
+        private T Field<T>(string name) => TestCatalog.Field<T>(_form, name);
 
         private void Call(string handler, object sender = null) => TestCatalog.Call(_form, handler, sender, EventArgs.Empty);
 

@@ -26,17 +26,10 @@ namespace Tests
             _catalog.Dispose();
         }
 
-        private T Field<T>(string name) => (T) typeof(FormMain).GetField(name,
-            System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(_form);
+        private T Field<T>(string name) => TestCatalog.Field<T>(_form, name);
 
         private static long Count(string table) =>
             (long) new SQLiteDatabase(false).GetDataTable($"SELECT COUNT(*) FROM {table}").Rows[0][0];
-
-        private static void AddDisk(string name) => new SQLiteDatabase(false).Insert("Disks", new System.Collections.Generic.Dictionary<string, string>
-        {
-            {"Name", name}, {"Label", name}, {"FileSystem", "ext4"}, {"DriveLetter", "/"}, {"SerialNumber", ""},
-            {"ComputerName", "pc"}, {"ScanDate", "2026-01-01 10:00:00"}, {"Size", "10"}
-        });
 
         [Fact]
         public void StartOpensTheCatalogOfTheSettingsWithEveryPane()
@@ -71,7 +64,7 @@ namespace Tests
         [Fact]
         public void ClearDatabaseEmptiesTheTablesAndRemovesThePreviews()
         {
-            AddDisk("Backup");
+            TestCatalog.AddDisk("Backup");
             File.WriteAllText(Path.Combine(SQLiteDatabase.PreviewsDirectory, "a.txt"), "x");
             TestCatalog.Call(_form, "BackgroundWorkerClearDBDoWork", null, null);
 
@@ -110,7 +103,7 @@ namespace Tests
         [Fact]
         public void ExitKeepsTheCurrentCatalogForTheNextStart()
         {
-            AddDisk("Photos");
+            TestCatalog.AddDisk("Photos");
             TestCatalog.Call(_form, "ExitToolStripMenuItemClick", null, EventArgs.Empty);
             Settings.Default.Reload();
 

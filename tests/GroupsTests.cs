@@ -13,19 +13,10 @@ namespace Tests
 {
     public class GroupsTests
     {
-        private static T Field<T>(object form, string name) =>
-            (T) form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-
-        private static long AddDisk(string name) => new SQLiteDatabase(false).Insert("Disks", new Dictionary<string, string>
-        {
-            {"Name", name}, {"Label", name}, {"FileSystem", "NTFS"}, {"DriveLetter", "D:\\"}, {"SerialNumber", "1"},
-            {"ComputerName", "PC"}, {"ScanDate", "2024-01-02 03:04:05"}
-        });
-
         private static Group AddGroup(string name, long parentID = 0)
         {
             var dialog = new AddGroup(parentID, Group.GroupBy.Category);
-            Field<TextBox>(dialog, "textBoxName").Text = name;
+            TestCatalog.Field<TextBox>(dialog, "textBoxName").Text = name;
             TestCatalog.Call(dialog, "ButtonOkClick", null, EventArgs.Empty);
             return dialog.Group;
         }
@@ -61,15 +52,15 @@ namespace Tests
                 Assert.Equal("Music\\Rock", Group.Categories[rock.ID].Path);
 
                 var edit = new AddGroup(rock);
-                Field<TextBox>(edit, "textBoxComment").Text = "loud";
+                TestCatalog.Field<TextBox>(edit, "textBoxComment").Text = "loud";
                 TestCatalog.Call(edit, "ButtonOkClick", null, EventArgs.Empty);
                 Assert.Equal(DialogResult.OK, edit.DialogResult);
 
                 edit = new AddGroup(rock);
-                Field<TextBox>(edit, "textBoxName").Text = " ";
+                TestCatalog.Field<TextBox>(edit, "textBoxName").Text = " ";
                 TestCatalog.Call(edit, "ButtonOkClick", null, EventArgs.Empty);
                 Assert.NotEqual(DialogResult.OK, edit.DialogResult);
-                Assert.False(Field<Button>(edit, "buttonOK").Enabled);
+                Assert.False(TestCatalog.Field<Button>(edit, "buttonOK").Enabled);
 
                 Group.Categories = null;
                 Group.GetGroups(Group.GroupBy.Category);
@@ -87,13 +78,13 @@ namespace Tests
                 TestCatalog.Call(dialog, "ButtonOkClick", null, EventArgs.Empty);
                 Assert.Empty(Contact.GetContacts());
 
-                Field<TextBox>(dialog, "textBoxName").Text = "Ann";
-                Field<TextBox>(dialog, "textBoxEmail").Text = "ann@example.org";
+                TestCatalog.Field<TextBox>(dialog, "textBoxName").Text = "Ann";
+                TestCatalog.Field<TextBox>(dialog, "textBoxEmail").Text = "ann@example.org";
                 TestCatalog.Call(dialog, "ButtonOkClick", null, EventArgs.Empty);
 
                 var edit = new AddContact(Contact.GetContacts().Single());
-                Assert.Equal("ann@example.org", Field<TextBox>(edit, "textBoxEmail").Text);
-                Field<TextBox>(edit, "textBoxName").Text = "Ann <B>";
+                Assert.Equal("ann@example.org", TestCatalog.Field<TextBox>(edit, "textBoxEmail").Text);
+                TestCatalog.Field<TextBox>(edit, "textBoxName").Text = "Ann <B>";
                 TestCatalog.Call(edit, "ButtonOkClick", null, EventArgs.Empty);
                 Assert.Equal(new[] {"Ann <B>"}, Contact.GetContacts().Select(c => c.Name));
             }
@@ -104,12 +95,12 @@ namespace Tests
         {
             using (new TestCatalog())
             {
-                AddDisk("Backup");
+                TestCatalog.AddDisk("Backup");
                 var contact = new Contact {Name = "Ann"};
                 contact.AddContact();
 
                 var lend = new LoanDialog(Disk.GetDisks()[0]);
-                Field<ComboBox>(lend, "comboBoxContacts").SelectedIndex = 0;
+                TestCatalog.Field<ComboBox>(lend, "comboBoxContacts").SelectedIndex = 0;
                 TestCatalog.Call(lend, "ButtonOkClick", null, EventArgs.Empty);
                 var disk = Disk.GetDisks()[0];
                 Assert.Equal("Ann", disk.Loan);
@@ -117,7 +108,7 @@ namespace Tests
                 Assert.Equal(1, Disk.GetDisksContact(contact.ID));
 
                 var giveBack = new LoanDialog(disk);
-                Assert.Equal(contact.ID, ((Contact) Field<ComboBox>(giveBack, "comboBoxContacts").SelectedItem).ID);
+                Assert.Equal(contact.ID, ((Contact) TestCatalog.Field<ComboBox>(giveBack, "comboBoxContacts").SelectedItem).ID);
                 TestCatalog.Call(giveBack, "ButtonOkClick", null, EventArgs.Empty);
                 Assert.Equal(0, Disk.GetDisks()[0].LoanID);
                 Assert.Equal(0, Disk.GetDisksContact(contact.ID));
@@ -133,9 +124,9 @@ namespace Tests
                 Group.GetGroups(Group.GroupBy.Category);
                 var music = AddGroup("Music");
                 var jazz = AddGroup("Jazz");
-                AddDisk("Backup");
+                TestCatalog.AddDisk("Backup");
                 var form = ShowForm(catalog);
-                var tree = Field<TreeView>(form, "treeViewCategories");
+                var tree = TestCatalog.Field<TreeView>(form, "treeViewCategories");
 
                 Drop(form, tree, "TreeViewCategoriesDragDrop", Node(tree, jazz.ID), Disk.Disks.ToArray());
                 Assert.Equal(jazz.ID, Disk.Disks[0].CategoryID);
@@ -162,8 +153,8 @@ namespace Tests
                 Group.GetGroups(Group.GroupBy.Category);
                 AddGroup("Music");
                 var form = ShowForm(catalog);
-                var tree = Field<TreeView>(form, "treeViewCategories");
-                var remove = Field<ToolStripMenuItem>(form, "removeCategoryToolStripMenuItem");
+                var tree = TestCatalog.Field<TreeView>(form, "treeViewCategories");
+                var remove = TestCatalog.Field<ToolStripMenuItem>(form, "removeCategoryToolStripMenuItem");
 
                 Cursor.Position = At(tree.Nodes[0]);
                 TestCatalog.Call(form, "ContextMenuStripCategoriesOpening", null, new System.ComponentModel.CancelEventArgs());
@@ -181,7 +172,7 @@ namespace Tests
         {
             using (var catalog = new TestCatalog())
             {
-                var diskID = AddDisk("Backup");
+                var diskID = TestCatalog.AddDisk("Backup");
                 var db = new SQLiteDatabase(false);
                 var dates = new Dictionary<string, string> {{"DiskID", diskID.ToString()}, {"Created", "2024-01-02 03:04:05"}, {"Modified", "2024-01-02 03:04:05"}, {"Accessed", "2024-01-02 03:04:05"}};
                 var folderID = db.Insert("Folders", new Dictionary<string, string>(dates) {{"ParentID", "0"}, {"Name", "Docs"}, {"Path", "D:\\Docs"}, {"Files", "1"}});

@@ -29,13 +29,9 @@ namespace Tests
             _catalog.Dispose();
         }
 
-        private static T Field<T>(object owner, string name) => (T) owner.GetType().GetField(name,
-            System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner);
-
-        private static void AddDisk(string type, int folders, int files) => new SQLiteDatabase(false).Insert("Disks", new Dictionary<string, string>
+        private static void AddDisk(string type, int folders, int files) => TestCatalog.AddDisk(type, new Dictionary<string, string>
         {
-            {"Name", type}, {"Label", type}, {"DiskType", type}, {"Folders", folders.ToString()}, {"Files", files.ToString()},
-            {"FileSystem", "ext4"}, {"DriveLetter", "/"}, {"SerialNumber", ""}, {"ComputerName", "pc"}, {"ScanDate", "2026-01-01 10:00:00"}
+            {"DiskType", type}, {"Folders", folders.ToString()}, {"Files", files.ToString()}
         });
 
         [Fact]
@@ -47,7 +43,7 @@ namespace Tests
             using (var statistics = new Statistics())
             {
                 statistics.Show();
-                var rows = Field<ObjectListView>(statistics, "objectListView").Items.Cast<ListViewItem>()
+                var rows = TestCatalog.Field<ObjectListView>(statistics, "objectListView").Items.Cast<ListViewItem>()
                     .Select(item => $"{item.Text} {item.SubItems[1].Text} {item.SubItems[2].Text}");
                 Assert.Equal(new[] {"CD/DVD 3 30", "USB 4 40", "Total 7 70"}, rows);
             }
@@ -80,8 +76,8 @@ namespace Tests
                 Assert.Equal(new[] {".jpg", ".png"}, new Settings().PreviewFileExtensions.Cast<string>());
 
                 TestCatalog.Call(_form, "ApplyOptions");
-                Assert.Equal(14F, Field<Control>(_form, "listViewFiles").Font.Size);
-                Assert.Equal(large ? 16 : 32, Field<TreeListView>(_form, "treeListViewFolders").SmallImageList.ImageSize.Width);
+                Assert.Equal(14F, TestCatalog.Field<Control>(_form, "listViewFiles").Font.Size);
+                Assert.Equal(large ? 16 : 32, TestCatalog.Field<TreeListView>(_form, "treeListViewFolders").SmallImageList.ImageSize.Width);
             }
             finally
             {
@@ -95,7 +91,7 @@ namespace Tests
         [Fact]
         public void PrintSpreadsTheDiskListOverPages()
         {
-            Field<ObjectListView>(_form, "objectListViewDisks").SetObjects(Enumerable.Range(1, 200)
+            TestCatalog.Field<ObjectListView>(_form, "objectListViewDisks").SetObjects(Enumerable.Range(1, 200)
                 .Select(i => new Disk {Name = "Disk " + i, ScanDate = DateTime.Now}).ToList());
             var pages = 0;
             using (var bitmap = new Bitmap(1100, 850))
@@ -111,7 +107,7 @@ namespace Tests
             }
 
             Assert.True(pages > 1);
-            Assert.Equal(200, Field<int>(_form, "_printRow"));
+            Assert.Equal(200, TestCatalog.Field<int>(_form, "_printRow"));
         }
 
         [Fact]
@@ -134,7 +130,7 @@ namespace Tests
             var shown = Settings.Default.ShowUpdateNotifications;
             try
             {
-                Field<ToolStripMenuItem>(_form, "showUpdateNotificationsToolStripMenuItem").PerformClick();
+                TestCatalog.Field<ToolStripMenuItem>(_form, "showUpdateNotificationsToolStripMenuItem").PerformClick();
                 Assert.Equal(!shown, new Settings().ShowUpdateNotifications);
             }
             finally

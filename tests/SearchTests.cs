@@ -45,11 +45,9 @@ namespace Tests
 
         private static long Insert(string table, Dictionary<string, string> row) => new SQLiteDatabase(false).Insert(table, row);
 
-        private long AddDisk(string name, long category) => Insert("Disks", new()
+        private long AddDisk(string name, long category) => TestCatalog.AddDisk(name, new()
         {
-            { "Name", name }, { "Label", name }, { "CategoryID", category.ToString() }, { "DiskType", "Fixed" },
-            { "FileSystem", "NTFS" }, { "DriveLetter", _catalog.Folder }, { "SerialNumber", "1" },
-            { "ComputerName", "PC" }, { "ScanDate", "2024-01-01 10:00:00" }
+            { "CategoryID", category.ToString() }, { "DriveLetter", _catalog.Folder }
         });
 
         // Names and paths are stored escaped, as the scanner stores them.

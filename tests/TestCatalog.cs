@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Easy_Disk_Catalog_Maker;
@@ -32,6 +33,28 @@ namespace Tests
         {
             return form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
                 .Invoke(form, args);
+        }
+
+        /// <summary>
+        /// A private field of a form, such as one of its controls.
+        /// </summary>
+        public static T Field<T>(object owner, string name)
+        {
+            return (T) owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        /// <summary>
+        /// A disk row with the columns the schema requires; columns given replace the defaults.
+        /// </summary>
+        public static long AddDisk(string name, Dictionary<string, string> columns = null)
+        {
+            var row = new Dictionary<string, string>
+            {
+                {"Name", name}, {"Label", name}, {"DiskType", "Fixed"}, {"FileSystem", "ext4"}, {"DriveLetter", "/"},
+                {"SerialNumber", ""}, {"ComputerName", "pc"}, {"ScanDate", "2026-01-01 10:00:00"}
+            };
+            foreach (var column in columns ?? new Dictionary<string, string>()) row[column.Key] = column.Value;
+            return new SQLiteDatabase(false).Insert("Disks", row);
         }
 
         public void Dispose()
