@@ -51,12 +51,13 @@ public class DiskProperties : Form
         // The root nodes ("Uncategorized", "Unknown") carry 0.
         var categoryID = Convert.ToInt64(comboTreeBoxCategories.SelectedNode?.Tag ?? 0);
         var locationID = Convert.ToInt64(comboTreeBoxLocations.SelectedNode?.Tag ?? 0);
-        var data = new Dictionary<string, string>
+        var parameters = new Dictionary<string, object>
         {
-            {"Name", SecurityElement.Escape(name)}, {"CategoryID", categoryID.ToString()},
-            {"LocationID", locationID.ToString()}, {"Comment", SecurityElement.Escape(textBoxComment.Text)}
+            {"@name", SecurityElement.Escape(name)}, {"@category", categoryID}, {"@location", locationID},
+            {"@comment", SecurityElement.Escape(textBoxComment.Text)}, {"@id", _disk.ID}
         };
-        if (!new SQLiteDatabase(false).Update("Disks", data, " id = '" + _disk.ID + "'")) return;
+        if (new SQLiteDatabase(false).ExecuteNonQuery("UPDATE Disks SET Name = @name, CategoryID = @category, LocationID = @location, " +
+                                                      "Comment = @comment WHERE id = @id", parameters).Equals(0)) return;
 
         _disk.Name = name;
         _disk.CategoryID = categoryID;

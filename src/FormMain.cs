@@ -1382,8 +1382,8 @@ namespace Easy_Disk_Catalog_Maker
             }
 
             var disk = (Disk) e.RowObject;
-            if (!new SQLiteDatabase(false).Update("Disks", new Dictionary<string, string> {{"Name", SecurityElement.Escape(name)}},
-                    " id = '" + disk.ID + "'"))
+            if (new SQLiteDatabase(false).ExecuteNonQuery("UPDATE Disks SET Name = @name WHERE id = @id",
+                    new Dictionary<string, object> {{"@name", SecurityElement.Escape(name)}, {"@id", disk.ID}}).Equals(0))
             {
                 e.Cancel = true;
                 return;
@@ -1549,7 +1549,7 @@ namespace Easy_Disk_Catalog_Maker
             searchDiskToolStripMenuItem.Enabled = count.Equals(1);
             updateToolStripMenuItem.Enabled = count.Equals(1);
             removeToolStripMenuItem.Enabled = count > 0;
-            exportToolStripMenuItem.Enabled = count > 0;
+            exportToolStripMenuItem.Enabled = count.Equals(1);
         }
 
         private void ContextMenuStripFoldersOpening(object sender, CancelEventArgs e)

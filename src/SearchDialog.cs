@@ -76,10 +76,15 @@ public class SearchDialog : Form
                 _parameters["@id"] = disk.ID;
                 labelTitle.Text = "Search in " + disk.Name;
                 break;
+            // The folder tree's root (ID 0, no Path) is the disk itself.
+            case FileSystemObject { IsFolder: true, ID: 0 } root:
+                _scope = "DiskID = @id";
+                _parameters["@id"] = root.DiskID;
+                labelTitle.Text = "Search in " + root.Name;
+                break;
             case FileSystemObject { IsFolder: true } folder:
                 _scope = @"DiskID = @id AND (Path = @path OR substr(Path, 1, length(@path) + 1) IN (@path || '\', @path || '/'))";
                 _parameters["@id"] = folder.DiskID;
-                // A disk's root ends with its separator, e.g. "D:\".
                 _parameters["@path"] = SecurityElement.Escape(folder.Path.TrimEnd('\\', '/'));
                 labelTitle.Text = "Search in " + folder.Path;
                 break;

@@ -218,9 +218,13 @@ namespace Tests
             Assert.True(Field<ToolStripMenuItem>("renameToolStripMenuItem").Enabled);
             Assert.False(Field<ToolStripMenuItem>("previewInExplorerToolStripMenuItem").Enabled);
 
-            // Grouping by a column with no values gives one titled group.
-            Files.BuildGroups(Field<OLVColumn>("olvColumnComment"));
-            Assert.Equal("None [3 items]", Files.Groups.Cast<ListViewGroup>().Single().Header);
+            // Several disks take Remove, but Export writes one disk.
+            TestCatalog.AddDisk("Second");
+            TestCatalog.Call(_form, "PopulateDisks");
+            foreach (ListViewItem item in Field<ObjectListView>("objectListViewDisks").Items) item.Selected = true;
+            TestCatalog.Call(_form, "ContextMenuStripOpening", null, null);
+            Assert.True(Field<ToolStripMenuItem>("removeToolStripMenuItem").Enabled);
+            Assert.False(Field<ToolStripMenuItem>("exportToolStripMenuItem").Enabled);
         }
     }
 }

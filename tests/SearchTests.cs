@@ -100,10 +100,14 @@ namespace Tests
         [Fact]
         public void FolderScopeTakesWhatLiesUnderIt()
         {
-            var folder = new FileSystemObject { IsFolder = true, DiskID = _diskA, Path = @"A:\Docs" };
+            var folder = new FileSystemObject { ID = 1, IsFolder = true, DiskID = _diskA, Path = @"A:\Docs" };
             Assert.Equal(new[] { "Disk A:Docs", "Disk A:read me.txt" }, Names(new SearchDialog(folder, null).Search("*")));
-            folder.Path = @"A:\";
-            Assert.Equal(4, new SearchDialog(folder, null).Search("*").Count);
+            // The folder tree's root, as selecting a disk builds it: ID 0 and no Path.
+            var root = new FileSystemObject { ID = 0, DiskID = _diskB, IsFolder = true, Alias = "Disk B", Name = "Disk B", Type = "Fixed" };
+            var dialog = new SearchDialog(root, null);
+            Assert.Equal("Search in Disk B", dialog.Controls.Find("labelTitle", true)[0].Text);
+            Assert.Equal(new[] { "Disk B:50%_off & more.pdf", "Disk B:50%xoff & more.pdf", "Disk B:50xx_off & more.pdf", "Disk B:Docs", "Disk B:notes.txt" },
+                Names(dialog.Search("*")));
         }
 
         [Fact]
