@@ -76,7 +76,6 @@ public class ComboTreeNodeCollection : Collection<ComboTreeNode>
 
 public class ComboTreeBox : ComboBox
 {
-    private bool _filling;
 
     public ComboTreeBox()
     {
@@ -85,8 +84,6 @@ public class ComboTreeBox : ComboBox
         ItemHeight = 18;
         Nodes = new ComboTreeNodeCollection(null, this);
     }
-
-    public event EventHandler SelectedNodeChanged;
 
     public ComboTreeNodeCollection Nodes { get; }
 
@@ -107,20 +104,11 @@ public class ComboTreeBox : ComboBox
     internal void Fill()
     {
         var selected = SelectedNode;
-        _filling = true;
         BeginUpdate();
         Items.Clear();
         Items.AddRange(Flatten(Nodes).Cast<object>().ToArray());
         SelectedItem = selected != null && Items.Contains(selected) ? selected : null;
         EndUpdate();
-        _filling = false;
-        if (SelectedNode != selected) SelectedNodeChanged?.Invoke(this, EventArgs.Empty);
-    }
-
-    protected override void OnSelectedIndexChanged(EventArgs e)
-    {
-        base.OnSelectedIndexChanged(e);
-        if (!_filling) SelectedNodeChanged?.Invoke(this, e);
     }
 
     protected override void OnDrawItem(DrawItemEventArgs e)

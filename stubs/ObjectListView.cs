@@ -27,15 +27,12 @@ public class ModelFilter
 
 public class CellEditEventArgs : EventArgs
 {
-    public CellEditEventArgs(OLVColumn column, Control control, ListViewItem item, int subItemIndex)
+    public CellEditEventArgs(OLVColumn column, ListViewItem item)
     {
-        Column = column; Control = control; ListViewItem = item; SubItemIndex = subItemIndex;
+        Column = column;
         RowObject = (item as OLVListItem)?.RowObject;
     }
     public OLVColumn Column { get; }
-    public Control Control { get; }
-    public ListViewItem ListViewItem { get; }
-    public int SubItemIndex { get; }
     public object RowObject { get; }
     public object Value { get; set; }
     public object NewValue { get; set; }
@@ -167,7 +164,6 @@ public class ObjectListView : ListView, ISupportInitialize
     public OLVColumn GroupByColumn { get; private set; }
 
     public event EventHandler SelectionChanged;
-    public event CellEditEventHandler CellEditStarting;
     public event CellEditEventHandler CellEditValidating;
     public event CellEditEventHandler CellEditFinishing;
     public event EventHandler<CreateGroupsEventArgs> AboutToCreateGroups;
@@ -202,10 +198,6 @@ public class ObjectListView : ListView, ISupportInitialize
     }
 
     public void ClearObjects() => SetObjects(null);
-    public void AddObject(object modelObject) => AddObjects(new[] { modelObject });
-    public void AddObjects(ICollection modelObjects) { _objects.AddRange(modelObjects.Cast<object>()); BuildList(); }
-    public void RemoveObject(object modelObject) => RemoveObjects(new[] { modelObject });
-    public void RemoveObjects(ICollection modelObjects) { foreach (var o in modelObjects) _objects.Remove(o); BuildList(); }
 
     public OLVListItem ModelToItem(object modelObject) =>
         Items.OfType<OLVListItem>().FirstOrDefault(i => Equals(i.RowObject, modelObject));
@@ -216,7 +208,6 @@ public class ObjectListView : ListView, ISupportInitialize
         if (item != null) FillItem(item);
     }
 
-    public void RefreshObjects(IList modelObjects) { foreach (var o in modelObjects) RefreshObject(o); }
     public void RefreshSelectedObjects() { foreach (var o in SelectedObjects) RefreshObject(o); }
 
     public ListViewItem SelectedItem
@@ -457,9 +448,7 @@ public class ObjectListView : ListView, ISupportInitialize
         }
         var value = col.GetValue(olvItem.RowObject);
         _editor = new TextBox { Text = value?.ToString() ?? "", Font = Font, BorderStyle = BorderStyle.FixedSingle };
-        _editArgs = new CellEditEventArgs(col, _editor, item, subItemIndex) { Value = value };
-        CellEditStarting?.Invoke(this, _editArgs);
-        if (_editArgs.Cancel) { _editor.Dispose(); _editor = null; return; }
+        _editArgs = new CellEditEventArgs(col, item) { Value = value };
         _editor.SetBounds(r.X, r.Y, Math.Max(r.Width, 60), Math.Max(r.Height, _editor.PreferredHeight));
         _editor.KeyDown += (_, e) =>
         {
@@ -471,8 +460,6 @@ public class ObjectListView : ListView, ISupportInitialize
         _editor.Focus();
         _editor.SelectAll();
     }
-
-    public bool IsCellEditing => _editor != null;
 
     // Under Mono the rows are painted by a private child control that would hide an editor or label added to the list itself.
     private Control EditorHost => typeof(ListView).GetField("item_control", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(this) as Control ?? this;
@@ -534,8 +521,6 @@ public class TreeListView : ObjectListView
     public CanExpandGetterDelegate CanExpandGetter { get; set; }
     public ChildrenGetterDelegate ChildrenGetter { get; set; }
 
-    public IEnumerable Roots { get => Objects; set => SetObjects(value); }
-
     public override void SetObjects(IEnumerable collection)
     {
         _expanded.Clear();
@@ -572,8 +557,6 @@ public class TreeListView : ObjectListView
     {
         if (IsExpanded(model)) Collapse(model); else Expand(model);
     }
-
-    public void CollapseAll() { _expanded.Clear(); BuildList(); }
 
     protected override IEnumerable<object> DisplayedObjects()
     {

@@ -10,7 +10,6 @@ namespace SevenZip;
 
 public struct ArchiveFileInfo
 {
-    public int Index { get; set; }
     public string FileName { get; set; }
     public bool IsDirectory { get; set; }
     public ulong Size { get; set; }
@@ -31,9 +30,8 @@ public class SevenZipExtractor : IDisposable
     {
         _archive = ArchiveFactory.Open(archiveFullName, new ReaderOptions());
         _entries = _archive.Entries.ToList();
-        ArchiveFileData = _entries.Select((e, i) => new ArchiveFileInfo
+        ArchiveFileData = _entries.Select(e => new ArchiveFileInfo
         {
-            Index = i,
             FileName = Name(e),
             IsDirectory = e.IsDirectory,
             Size = (ulong)Math.Max(0, e.Size),

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using BrightIdeasSoftware;
 using Easy_Disk_Catalog_Maker;
@@ -66,6 +65,13 @@ namespace Tests
 
         private static object Row(string sql) => new SQLiteDatabase(false).GetDataTable(sql).Rows[0][0];
 
+        // Types into the cell editor that a rename opened on the list's rows (Mono's item_control), and ends the edit.
+        private static void Type(ObjectListView list, string text)
+        {
+            TestCatalog.Field<Control>(list, "item_control", typeof(ListView)).Controls.OfType<TextBox>().Single().Text = text;
+            list.FinishCellEdit(true);
+        }
+
         [Fact]
         public void SelectingADiskShowsItsTreeAndFoldersListTheirEntries()
         {
@@ -110,23 +116,24 @@ namespace Tests
         public void RenameSavesDiskAndFolderNamesAndRefusesAnEmptyOne()
         {
             var disks = Field<ObjectListView>("objectListViewDisks");
-            var text = "Archive";
-            disks.CellEditStarting += (sender, e) => e.Control.Text = text;
             Call("RenameDiskToolStripMenuItemClick");
-            disks.FinishCellEdit(true);
+            Type(disks, "Archive");
             Assert.Equal("Archive", Row("SELECT Name FROM Disks"));
             Assert.Equal("Archive", ((FileSystemObject) Tree.Objects.Cast<object>().Single()).Alias);
 
-            text = "  ";
             Call("RenameDiskToolStripMenuItemClick");
-            disks.FinishCellEdit(true);
+            Type(disks, "  ");
             Assert.Equal("Archive", Row("SELECT Name FROM Disks"));
             Assert.Equal("Archive", ((Disk) disks.SelectedObject).Name);
 
+            Files.SelectObject(Entry("file9.txt"));
+            Call("RenameToolStripMenuItemClick");
+            Type(Files, "notes.txt");
+            Assert.Equal("notes.txt", Row("SELECT Alias FROM Files WHERE Name = 'file9.txt'"));
+
             Tree.SelectObject(Tree.GetChildren(Tree.SelectedObject).Cast<object>().Single());
-            Tree.CellEditStarting += (sender, e) => e.Control.Text = "Pictures";
             Call("RenameFolderToolStripMenuItemClick");
-            Tree.FinishCellEdit(true);
+            Type(Tree, "Pictures");
             Assert.Equal("Pictures", Row("SELECT Alias FROM Folders"));
         }
 
@@ -193,15 +200,19 @@ namespace Tests
         }
 
         [Fact]
-        public void ShowInExplorerReachesExplorerWithTheCataloguedPath()
+        public void ShowInExplorerReachesExplorerWithTheCataloguedPathAndPreviewWithThePreviewFile()
         {
-            var log = Path.Combine(_catalog.Folder, "explorer.log");
-            Environment.SetEnvironmentVariable("EXPLORER_LOG", log);
             File.WriteAllText(Path.Combine(_catalog.Folder, "file9.txt"), "");
             Files.SelectObject(Entry("file9.txt"));
-            Call("ShowInExplorerToolStripMenuItem_Click", Field<ToolStripMenuItem>("showInExplorerToolStripMenuItem"));
-            for (var i = 0; i < 50 && !File.Exists(log); i++) Thread.Sleep(100);
-            Assert.Equal(Path.Combine(_catalog.Folder, "file9.txt"), File.ReadAllText(log).Trim().Trim('"'));
+            Assert.Equal(Path.Combine(_catalog.Folder, "file9.txt"), _catalog.Explorer(() =>
+                Call("ShowInExplorerToolStripMenuItem_Click", Field<ToolStripMenuItem>("showInExplorerToolStripMenuItem"))));
+
+            var preview = Path.Combine(SQLiteDatabase.PreviewsDirectory, "p.png");
+            File.WriteAllText(preview, "");
+            Add("Files", 0, "photo.png", ".png", "p.png");
+            Call("TreeListViewFoldersSelectedIndexChanged");
+            Files.SelectObject(Entry("photo.png"));
+            Assert.Equal(preview, _catalog.Explorer(() => Call("previewInExplorerToolStripMenuItem_Click")));
         }
 
         [Fact]

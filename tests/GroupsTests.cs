@@ -13,9 +13,9 @@ namespace Tests
 {
     public class GroupsTests
     {
-        private static Group AddGroup(string name, long parentID = 0)
+        private static Group AddGroup(string name, long parentID = 0, Group.GroupBy groupBy = Group.GroupBy.Category)
         {
-            var dialog = new AddGroup(parentID, Group.GroupBy.Category);
+            var dialog = new AddGroup(parentID, groupBy);
             TestCatalog.Field<TextBox>(dialog, "textBoxName").Text = name;
             TestCatalog.Call(dialog, "ButtonOkClick", null, EventArgs.Empty);
             return dialog.Group;
@@ -66,6 +66,14 @@ namespace Tests
                 Group.GetGroups(Group.GroupBy.Category);
                 Assert.Equal(new[] {"Music", "Music\\Rock"}, Group.Categories.Values.Select(g => g.Path).OrderBy(p => p));
                 Assert.Equal("loud", Group.Categories[rock.ID].Comment);
+
+                // Locations take the same dialog into their own table.
+                Group.GetGroups(Group.GroupBy.Location);
+                var shelf = AddGroup("Shelf", 0, Group.GroupBy.Location);
+                var box = AddGroup("Box", shelf.ID, Group.GroupBy.Location);
+                Group.Locations = null;
+                Group.GetGroups(Group.GroupBy.Location);
+                Assert.Equal("Shelf\\Box", Group.Locations[box.ID].Path);
             }
         }
 

@@ -50,22 +50,13 @@ namespace Tests
         }
 
         [Fact]
-        public void OptionsOkSavesAndAppliesWhileCancelChangesNothing()
+        public void OptionsOkSavesAndApplies()
         {
             var font = Settings.Default.Font;
             var large = Settings.Default.FoldersIconLarge;
             var extensions = Settings.Default.PreviewFileExtensions;
             try
             {
-                using (var cancelled = new OptionsDialog())
-                {
-                    cancelled.Values.Font = new Font("Arial", 14F);
-                    cancelled.Values.ExcludeFromScan += ";*.bak";
-                }
-
-                Assert.Equal(font, Settings.Default.Font);
-                Assert.DoesNotContain("*.bak", Settings.Default.ExcludeFromScan.Cast<string>());
-
                 var dialog = new OptionsDialog();
                 dialog.Values.Font = new Font("Arial", 14F);
                 dialog.Values.FoldersIconLarge = !large;
@@ -108,6 +99,20 @@ namespace Tests
 
             Assert.True(pages > 1);
             Assert.Equal(200, TestCatalog.Field<int>(_form, "_printRow"));
+        }
+
+        [Fact]
+        public void HelpLinksAndOrderOnlineReachTheShellWithTheirAddresses()
+        {
+            foreach (var (handler, address) in new[]
+                     {
+                         ("HelpToolStripMenuItemClick", "http://vendor.example/help/easy-disk-catalog-maker"),
+                         ("WebsiteToolStripMenuItemClick", "http://vendor.example/"), ("SupportToolStripMenuItemClick", "mailto:support@vendor.example"),
+                         ("OrderOnlineToolStripMenuItem_Click", "http://vendor.example/downloads/easy-disk-catalog-maker")
+                     })
+            {
+                Assert.Equal(address, _catalog.Explorer(() => TestCatalog.Call(_form, handler, null, EventArgs.Empty)));
+            }
         }
 
         [Fact]

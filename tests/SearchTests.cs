@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Security;
-using System.Threading;
 using System.Windows.Forms;
 using BrightIdeasSoftware;
 using Easy_Disk_Catalog_Maker;
@@ -152,18 +151,14 @@ namespace Tests
         [Fact]
         public void ShowInExplorerReachesTheShellWithTheResultsDisk()
         {
-            var log = Path.Combine(_catalog.Folder, "explorer.log");
-            Environment.SetEnvironmentVariable("EXPLORER_LOG", log);
             using var dialog = new SearchDialog();
             dialog.Show();
             dialog.Controls.Find("textBoxSearch", true)[0].Text = "top.txt";
             TestCatalog.Call(dialog, "ButtonSearchClick", null, EventArgs.Empty);
             var list = (ObjectListView)dialog.Controls.Find("objectListViewResults", true)[0];
             list.Items[0].Selected = true;
-            TestCatalog.Call(dialog, "ShowInExplorerToolStripMenuItemClick", null, EventArgs.Empty);
-            for (var i = 0; i < 50 && !File.Exists(log); i++) Thread.Sleep(100);
-            Environment.SetEnvironmentVariable("EXPLORER_LOG", null);
-            Assert.Contains(Path.Combine(_catalog.Folder, "Top.TXT"), File.ReadAllText(log));
+            Assert.Equal(Path.Combine(_catalog.Folder, "Top.TXT"),
+                _catalog.Explorer(() => TestCatalog.Call(dialog, "ShowInExplorerToolStripMenuItemClick", null, EventArgs.Empty)));
         }
 
         public void Dispose() => _catalog.Dispose();

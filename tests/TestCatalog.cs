@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using Easy_Disk_Catalog_Maker;
 
 namespace Tests
@@ -38,9 +39,9 @@ namespace Tests
         /// <summary>
         /// A private field of a form, such as one of its controls.
         /// </summary>
-        public static T Field<T>(object owner, string name)
+        public static T Field<T>(object owner, string name, Type declaringType = null)
         {
-            return (T) owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+            return (T) (declaringType ?? owner.GetType()).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
         /// <summary>
@@ -55,6 +56,20 @@ namespace Tests
             };
             foreach (var column in columns ?? new Dictionary<string, string>()) row[column.Key] = column.Value;
             return new SQLiteDatabase(false).Insert("Disks", row);
+        }
+
+        /// <summary>
+        /// Runs the action with the explorer stand-in logging here, and returns the path or address it was given.
+        /// </summary>
+        public string Explorer(Action action)
+        {
+            var log = System.IO.Path.Combine(Folder, "explorer.log");
+            File.Delete(log);
+            Environment.SetEnvironmentVariable("EXPLORER_LOG", log);
+            action();
+            for (var i = 0; i < 50 && !(File.Exists(log) && new FileInfo(log).Length > 0); i++) Thread.Sleep(100);
+            Environment.SetEnvironmentVariable("EXPLORER_LOG", null);
+            return File.ReadAllText(log).Trim().Trim('"');
         }
 
         public void Dispose()
