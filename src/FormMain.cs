@@ -31,6 +31,9 @@ namespace Easy_Disk_Catalog_Maker
         private readonly Dictionary<ToolStripMenuItem, Control> _panes = new Dictionary<ToolStripMenuItem, Control>();
         private Panel _leftPanes;
 
+        // The next disk row to print; the pages continue from it.
+        private int _printRow;
+
         public FormMain()
         {
             InitializeComponent();
@@ -164,7 +167,7 @@ namespace Easy_Disk_Catalog_Maker
 
         #endregion
 
-        #region File
+        #region Database Info and Exit
 
         private void DatabaseInfoToolStripMenuItemClick(object sender, EventArgs e)
         {
@@ -289,7 +292,6 @@ namespace Easy_Disk_Catalog_Maker
         }
 
         #endregion
-    
 
         #region Right Click Events
 
@@ -1250,6 +1252,8 @@ namespace Easy_Disk_Catalog_Maker
 
         #endregion
 
+        #region Scan
+
         /// <summary>
         /// Scans the drive or folder through the scan dialog, then refreshes the disks and the
         /// category, location and contact counts and selects the disk. True when a disk was written.
@@ -1334,7 +1338,10 @@ namespace Easy_Disk_Catalog_Maker
                 ScanDisk(folder);
             }
         }
-    
+
+        #endregion
+
+        #region Browse
 
         /// <summary>
         /// Folder and file icons, and natural-order sorting of the disk and file lists by the clicked column.
@@ -1470,6 +1477,10 @@ namespace Easy_Disk_Catalog_Maker
                 : new ModelFilter(x => ((FileSystemObject) x).Alias.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0);
         }
 
+        #endregion
+
+        #region Disk and Folder Menus
+
         private void RenameDiskToolStripMenuItemClick(object sender, EventArgs e)
         {
             if (objectListViewDisks.SelectedItem != null)
@@ -1509,7 +1520,10 @@ namespace Easy_Disk_Catalog_Maker
         private void PropertiesDiskToolStripMenuItemClick(object sender, EventArgs e)
         {
             if (!(objectListViewDisks.SelectedObject is Disk disk)) return;
-            if (!new DiskProperties(disk).ShowDialog().Equals(DialogResult.OK)) return;
+            using (var diskProperties = new DiskProperties(disk))
+            {
+                if (!diskProperties.ShowDialog().Equals(DialogResult.OK)) return;
+            }
 
             objectListViewDisks.RefreshSelectedObjects();
             RefreshDiskRoot(disk);
@@ -1534,9 +1548,12 @@ namespace Easy_Disk_Catalog_Maker
             {
                 PropertiesDiskToolStripMenuItemClick(sender, e);
             }
-            else if (new PropertiesDialog(folder).ShowDialog().Equals(DialogResult.OK))
+            else
             {
-                treeListViewFolders.RefreshObject(folder);
+                using (var propertiesDialog = new PropertiesDialog(folder))
+                {
+                    if (propertiesDialog.ShowDialog().Equals(DialogResult.OK)) treeListViewFolders.RefreshObject(folder);
+                }
             }
         }
 
@@ -1573,7 +1590,8 @@ namespace Easy_Disk_Catalog_Maker
             // With several entries selected, Properties shows the folder they are in.
             toolStripMenuItemFileProperties.Enabled = count > 0;
         }
-    
+
+        #endregion
 
         #region Drag and Drop
 
@@ -1662,10 +1680,15 @@ namespace Easy_Disk_Catalog_Maker
 
         #endregion
 
+        #region Loan and Export
+
         private void LoanToolStripMenuItemClick(object sender, EventArgs e)
         {
             if (!(objectListViewDisks.SelectedObject is Disk disk)) return;
-            if (!new LoanDialog(disk).ShowDialog().Equals(DialogResult.OK)) return;
+            using (var loanDialog = new LoanDialog(disk))
+            {
+                if (!loanDialog.ShowDialog().Equals(DialogResult.OK)) return;
+            }
 
             PopulateDisks();
             GenerateContacts();
@@ -1698,6 +1721,8 @@ namespace Easy_Disk_Catalog_Maker
             }
         }
 
+        #endregion
+
         #region Context Menus
 
         // The menu is for the node under the mouse, which becomes the selected node; the roots
@@ -1729,20 +1754,25 @@ namespace Easy_Disk_Catalog_Maker
         }
 
         #endregion
-    
+
+        #region Search
 
         private void ToolStripButtonSearchClick(object sender, EventArgs e)
         {
-            var search = new SearchDialog();
-            search.ShowDialog();
+            using (var search = new SearchDialog())
+            {
+                search.ShowDialog();
+            }
         }
 
         private void SearchDiskToolStripMenuItemClick(object sender, EventArgs e)
         {
             if (objectListViewDisks.SelectedObject != null)
             {
-                var search = new SearchDialog(objectListViewDisks.SelectedObject, FileSystemObject.SmallImageList);
-                search.ShowDialog();
+                using (var search = new SearchDialog(objectListViewDisks.SelectedObject, FileSystemObject.SmallImageList))
+                {
+                    search.ShowDialog();
+                }
             }
         }
 
@@ -1750,14 +1780,16 @@ namespace Easy_Disk_Catalog_Maker
         {
             if (treeListViewFolders.SelectedObject != null)
             {
-                var search = new SearchDialog(treeListViewFolders.SelectedObject, FileSystemObject.SmallImageList);
-                search.ShowDialog();
+                using (var search = new SearchDialog(treeListViewFolders.SelectedObject, FileSystemObject.SmallImageList))
+                {
+                    search.ShowDialog();
+                }
             }
         }
-    
 
-        // The next disk row to print; the pages continue from it.
-        private int _printRow;
+        #endregion
+
+        #region Tools
 
         private void OptionsToolStripMenuItemClick(object sender, EventArgs e)
         {
@@ -1789,6 +1821,10 @@ namespace Easy_Disk_Catalog_Maker
                 statistics.ShowDialog();
             }
         }
+
+        #endregion
+
+        #region Help
 
         private void HelpToolStripMenuItemClick(object sender, EventArgs e)
         {
@@ -1841,6 +1877,8 @@ namespace Easy_Disk_Catalog_Maker
             Settings.Default.ShowUpdateNotifications = showUpdateNotificationsToolStripMenuItem.Checked;
             Settings.Default.Save();
         }
+
+        #endregion
 
         #region Print
 
@@ -1941,6 +1979,5 @@ namespace Easy_Disk_Catalog_Maker
         }
 
         #endregion
-    
     }
 }
