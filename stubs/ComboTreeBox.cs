@@ -76,7 +76,6 @@ public class ComboTreeNodeCollection : Collection<ComboTreeNode>
 
 public class ComboTreeBox : ComboBox
 {
-
     public ComboTreeBox()
     {
         DropDownStyle = ComboBoxStyle.DropDownList;
