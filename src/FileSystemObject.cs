@@ -289,7 +289,7 @@ namespace Easy_Disk_Catalog_Maker
                     // Icons are cached by type name, not by extension, so extensions that share a
                     // type name share the icon of whichever came first. With invoke, the Add is
                     // posted asynchronously, so a later row of the same type can pass this check
-                    // again before the Add runs, and a second Add with the same key is attempted.
+                    // again before the Add runs: the posted Add checks once more on the UI thread.
                     if (!SmallImageList.Images.ContainsKey(file.Type))
                     {
                         //Get the Image for the extension 
@@ -298,8 +298,8 @@ namespace Easy_Disk_Catalog_Maker
 
                         if (invoke)
                         {
-                            SynchronizationContext.Post(state => { SmallImageList.Images.Add(file.Type, small); }, null);
-                            SynchronizationContext.Post(state => { LargeImageList.Images.Add(file.Type, large); }, null);
+                            SynchronizationContext.Post(state => { if (!SmallImageList.Images.ContainsKey(file.Type)) SmallImageList.Images.Add(file.Type, small); }, null);
+                            SynchronizationContext.Post(state => { if (!LargeImageList.Images.ContainsKey(file.Type)) LargeImageList.Images.Add(file.Type, large); }, null);
                         }
                         else
                         {
@@ -335,14 +335,14 @@ namespace Easy_Disk_Catalog_Maker
                         ColorDepth = ColorDepth.Depth32Bit,
                         ImageSize = new Size(32, 32)
                     };
+                }
 
-                    // The folder icon is registered once, under the key "File Folder". Folders of
-                    // that type skip the shell lookup below.
-                    if (!SmallImageList.Images.ContainsKey("File Folder"))
-                    {
-                        SmallImageList.Images.Add("File Folder", Resources.folder);
-                        LargeImageList.Images.Add("File Folder", Resources.folder_large);
-                    }
+                // The folder icon is registered once, under the key "File Folder", also when
+                // GetFiles made the lists. Folders of that type skip the shell lookup below.
+                if (!SmallImageList.Images.ContainsKey("File Folder"))
+                {
+                    SmallImageList.Images.Add("File Folder", Resources.folder);
+                    LargeImageList.Images.Add("File Folder", Resources.folder_large);
                 }
 
                 SubFolders = new List<FileSystemObject>();
@@ -384,8 +384,8 @@ namespace Easy_Disk_Catalog_Maker
 
                         if (invoke)
                         {
-                            SynchronizationContext.Post(state => { SmallImageList.Images.Add(folder.Type, small); }, null);
-                            SynchronizationContext.Post(state => { LargeImageList.Images.Add(folder.Type, large); }, null);
+                            SynchronizationContext.Post(state => { if (!SmallImageList.Images.ContainsKey(folder.Type)) SmallImageList.Images.Add(folder.Type, small); }, null);
+                            SynchronizationContext.Post(state => { if (!LargeImageList.Images.ContainsKey(folder.Type)) LargeImageList.Images.Add(folder.Type, large); }, null);
                         }
                         else
                         {
@@ -424,7 +424,7 @@ namespace Easy_Disk_Catalog_Maker
             if (IsFolder)
             {
                 sqLiteCommandFolder.Parameters["@id"].Value = ID;
-                sqLiteCommandFolder.Parameters["@Path"].Value = Path;
+                sqLiteCommandFolder.Parameters["@Path"].Value = SecurityElement.Escape(Path);
                 sqLiteCommandFolder.Parameters["@Hidden"].Value = Hidden ? '1' : '0';
                 sqLiteCommandFolder.Parameters["@Archive"].Value = Archive ? '1' : '0';
                 sqLiteCommandFolder.Parameters["@ReadOnly"].Value = ReadOnly ? '1' : '0';
@@ -445,7 +445,7 @@ namespace Easy_Disk_Catalog_Maker
             else
             {
                 sqLiteCommandFiles.Parameters["@id"].Value = ID;
-                sqLiteCommandFiles.Parameters["@Path"].Value = Path;
+                sqLiteCommandFiles.Parameters["@Path"].Value = SecurityElement.Escape(Path);
                 sqLiteCommandFiles.Parameters["@Hidden"].Value = Hidden ? '1' : '0';
                 sqLiteCommandFiles.Parameters["@Archive"].Value = Archive ? '1' : '0';
                 sqLiteCommandFiles.Parameters["@ReadOnly"].Value = ReadOnly ? '1' : '0';
@@ -649,11 +649,11 @@ namespace Easy_Disk_Catalog_Maker
                 // Null or empty input always gives "File", so Substring(1) below never runs on an
                 // empty string.
                 if (string.IsNullOrEmpty(fileExt)) return "File";
-                Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(fileExt);
+                using Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(fileExt);
                 if (rk != null && rk.GetValue(null) != null)
                 {
                     string key = rk.GetValue(null).ToString();
-                    Microsoft.Win32.RegistryKey rk2 = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(key);
+                    using Microsoft.Win32.RegistryKey rk2 = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(key);
 
                     if (rk2 != null && rk2.GetValue(null) != null)
                         return rk2.GetValue(null).ToString();
@@ -744,9 +744,8 @@ namespace Easy_Disk_Catalog_Maker
         {
             if (updatedDriveLetter != null)
             {
-                // The pattern only matches a path that is exactly a drive root such as "D:\".
-                // Paths below the root are returned unchanged.
-                path = new Regex(@"^[A-Z]:\\$").Replace(path, updatedDriveLetter);
+                // The drive root at the start of the path, such as "D:\", is replaced by the new one.
+                path = new Regex(@"^[A-Z]:\\").Replace(path, updatedDriveLetter);
             }
 
             return path;
@@ -770,15 +769,15 @@ namespace Easy_Disk_Catalog_Maker
         }
 
         /// <summary>
-        /// Counts as unchanged when the path is known and either the size or the modified time
-        /// matches. One match is enough.
+        /// Counts as unchanged when the path is known and both the size and the modified time
+        /// match.
         /// </summary>
         public bool InCollection(Dictionary<string, FileSystemObject> files)
         {
             if (files.ContainsKey(Path))
             {
                 var fileSystemObject = files[Path];
-                if (fileSystemObject.Size == Size || fileSystemObject.Modified.IsEqualTo(Modified))
+                if (fileSystemObject.Size == Size && fileSystemObject.Modified.IsEqualTo(Modified))
                 {
                     return true;
                 }

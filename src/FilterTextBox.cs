@@ -32,7 +32,7 @@ public class FilterTextBox : TextBox
                 FlatAppearance = { BorderSize = 0 },
                 Size = new Size(24, ClientSize.Height + 2),
                 Dock = DockStyle.Right,
-                Visible = false,
+                Visible = !string.IsNullOrEmpty(Text),
                 Cursor = Cursors.Default
             };
             // Clear() raises OnTextChanged, which hides the button again.
@@ -54,7 +54,7 @@ public class FilterTextBox : TextBox
     {
         base.OnTextChanged(e);
         // Visibility follows the text, so the button appears on the first character and hides when
-        // the text is empty.
-        ClearButton.Visible = !string.IsNullOrEmpty(Text);
+        // the text is empty. Text set before the control is created is shown when the button is made.
+        if (ClearButton != null) ClearButton.Visible = !string.IsNullOrEmpty(Text);
     }
 }

@@ -365,8 +365,8 @@ namespace Easy_Disk_Catalog_Maker
 
         private void ListViewFilesCellEditFinishing(object sender, CellEditEventArgs e)
         {
-            // An empty edit is rejected outright, so an entry can never be renamed to nothing.
-            if (string.IsNullOrEmpty(e.NewValue.ToString()))
+            // An empty or blank edit is rejected outright, so an entry can never be renamed to nothing.
+            if (string.IsNullOrWhiteSpace(e.NewValue.ToString()))
             {
                 e.Cancel = true;
                 return;
@@ -381,12 +381,14 @@ namespace Easy_Disk_Catalog_Maker
             }
 
             var fileSystemObject = (FileSystemObject) e.RowObject;
+            var alias = fileSystemObject.Alias;
             fileSystemObject.Alias = e.NewValue.ToString().Trim();
 
-            // If the catalog update fails, the edit is cancelled so the list keeps showing the old
-            // text. Note that the Alias property has already been changed in memory at this point.
+            // If the catalog update fails, the edit is cancelled and the old alias put back, so the
+            // list and the entry keep the old text.
             if (!fileSystemObject.UpdateFileSystemObject())
             {
+                fileSystemObject.Alias = alias;
                 e.Cancel = true;
             }
         }
@@ -428,7 +430,7 @@ namespace Easy_Disk_Catalog_Maker
 
         private void ToolStripMenuItemFilePropertiesClick(object sender, EventArgs e)
         {
-            if (listViewFiles.SelectedObject == null && listViewFiles.SelectedObjects == null)
+            if (listViewFiles.SelectedObject == null && listViewFiles.SelectedObjects.Count.Equals(0))
             {
                 return;
             }
@@ -659,13 +661,10 @@ namespace Easy_Disk_Catalog_Maker
                 return ids.Any(id => id.Equals(disk1.CategoryID));
             });
             // An empty filtered list resets the remembered disk, so the next selection is treated
-            // as a new disk.
+            // as a new disk, and leaves no disk for the toolbar buttons.
             if (objectListViewDisks.Items.Count.Equals(0))
             {
                 _previousDiskID = 0;
-            }
-            else
-            {
                 toolStripButtonProperties.Enabled = false;
                 toolStripButtonRemove.Enabled = false;
             }

@@ -133,11 +133,22 @@ namespace Easy_Disk_Catalog_Maker
                 }
             };
             // Only the last path segment is replaced, so "Music\Rock" renamed to "Pop" becomes
-            // "Music\Pop". ParentID is not written, so the group keeps its place.
+            // "Music\Pop". ParentID is not written, so the group keeps its place. The cached
+            // descendants take the new path, e.g. "Music\Rock\Punk" becomes "Music\Pop\Punk".
             if (Path.Contains("\\"))
                 Path = Path.Substring(0,Path.LastIndexOf(@"\", StringComparison.Ordinal))+"\\"+Name;
             else
                 Path = Name;
+            var groups = GroupType.Equals(GroupBy.Category) ? Categories : Locations;
+            void UpdateChildPaths(Group parent)
+            {
+                foreach (var child in groups.Values.Where(group => group.ParentID.Equals(parent.ID)))
+                {
+                    child.Path = parent.Path + "\\" + child.Name;
+                    UpdateChildPaths(child);
+                }
+            }
+            UpdateChildPaths(this);
 
             return sqLiteDatabase.Update(_table, updatedGroupData, " id = '" + ID.ToString() + "'");
         }
@@ -157,6 +168,12 @@ namespace Easy_Disk_Catalog_Maker
 
             var sqLiteDatabase = new SQLiteDatabase(true);
             var successful = sqLiteDatabase.Delete(_table, $" id = '{ID}'");
+            // A failed delete ends the transaction and leaves the catalog and the cache as they were.
+            if (!successful)
+            {
+                sqLiteDatabase.RollbackTransaction();
+                return false;
+            }
 
             var childrenToDelete = new long[] {ID};
             // Descendants are collected before the loop deletes rows by ParentID, because after
@@ -170,7 +187,6 @@ namespace Easy_Disk_Catalog_Maker
                 else Locations.Remove(delete);
             }
 
-            if (!successful) return false;
             if (dResult.Equals(DialogResult.Yes))
             {
                 foreach (var id in idsToDelete)

@@ -346,12 +346,15 @@ namespace Easy_Disk_Catalog_Maker
                     ImageSize = new Size(16, 16)
                 };
             }
-            //Setup ImageList
-            FileSystemObject.SmallImageList.Images.Add("File Folder", Properties.Resources.folder);    //0 File Folder
-            FileSystemObject.SmallImageList.Images.Add("Fixed", Properties.Resources.drive);    //1 Fixed
-            FileSystemObject.SmallImageList.Images.Add("Removable", Properties.Resources.flashdisk_small);    //2 Removable
-            FileSystemObject.SmallImageList.Images.Add("CDRom", Properties.Resources.drive_cd); //3 CDRom
-            FileSystemObject.SmallImageList.Images.Add("Network", Properties.Resources.drive_network_small); //4 Network
+            //Setup ImageList, once: a later call (Options) finds the drive icons there already
+            if (!FileSystemObject.SmallImageList.Images.ContainsKey("Fixed"))
+            {
+                FileSystemObject.SmallImageList.Images.Add("File Folder", Properties.Resources.folder);    //0 File Folder
+                FileSystemObject.SmallImageList.Images.Add("Fixed", Properties.Resources.drive);    //1 Fixed
+                FileSystemObject.SmallImageList.Images.Add("Removable", Properties.Resources.flashdisk_small);    //2 Removable
+                FileSystemObject.SmallImageList.Images.Add("CDRom", Properties.Resources.drive_cd); //3 CDRom
+                FileSystemObject.SmallImageList.Images.Add("Network", Properties.Resources.drive_network_small); //4 Network
+            }
 
             if (!(FileSystemObject.LargeImageList is ImageList))
             {
@@ -361,12 +364,15 @@ namespace Easy_Disk_Catalog_Maker
                     ImageSize = new Size(32, 32)
                 };
             }
-            //Setup ImageList
-            FileSystemObject.LargeImageList.Images.Add("File Folder", Properties.Resources.folder_large);    //0 File Folder
-            FileSystemObject.LargeImageList.Images.Add("Fixed", Properties.Resources.drive_large);    //1 Fixed
-            FileSystemObject.LargeImageList.Images.Add("Removable", Properties.Resources.flashdisk);    //2 Removable
-            FileSystemObject.LargeImageList.Images.Add("CDRom", Properties.Resources.drive_cd_large); //3 CDRom
-            FileSystemObject.LargeImageList.Images.Add("Network", Properties.Resources.drive_network); //4 Network
+            //Setup ImageList, once: a later call (Options) finds the drive icons there already
+            if (!FileSystemObject.LargeImageList.Images.ContainsKey("Fixed"))
+            {
+                FileSystemObject.LargeImageList.Images.Add("File Folder", Properties.Resources.folder_large);    //0 File Folder
+                FileSystemObject.LargeImageList.Images.Add("Fixed", Properties.Resources.drive_large);    //1 Fixed
+                FileSystemObject.LargeImageList.Images.Add("Removable", Properties.Resources.flashdisk);    //2 Removable
+                FileSystemObject.LargeImageList.Images.Add("CDRom", Properties.Resources.drive_cd_large); //3 CDRom
+                FileSystemObject.LargeImageList.Images.Add("Network", Properties.Resources.drive_network); //4 Network
+            }
 
             treeListView.SmallImageList = Properties.Settings.Default.FoldersIconLarge ? FileSystemObject.LargeImageList : FileSystemObject.SmallImageList;
         }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Diagnostics;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Management;
 using System.Reflection;
@@ -612,6 +613,14 @@ namespace Easy_Disk_Catalog_Maker
                             break;
                     }
                 }
+                else
+                {
+                    // No scan dialog to ask: the entry gets no preview, as with Ignore, and the
+                    // partial file is not handed on.
+                    outStream.Dispose();
+                    File.Delete(tempFile);
+                    return null;
+                }
             }
             finally
             {
@@ -695,12 +704,15 @@ namespace Easy_Disk_Catalog_Maker
         {
             var mediaInfo = new MediaInfo();
             mediaInfo.Open(fileName);
-            if (double.TryParse(mediaInfo.Get(StreamKind.Video, 0, "Duration"), out var result))
+            var duration = mediaInfo.Get(StreamKind.Video, 0, "Duration");
+            mediaInfo.Close();
+            // Both tools write numbers with a dot, whatever the system culture.
+            if (double.TryParse(duration, NumberStyles.Float, CultureInfo.InvariantCulture, out var result))
             {
                 return TimeSpan.FromMilliseconds(result).TotalSeconds;
             }
             return double.Parse(ExecuteFFprobeProcess(
-                $"-loglevel error -of csv=p=0 -show_entries format=duration \"{fileName}\""));
+                $"-loglevel error -of csv=p=0 -show_entries format=duration \"{fileName}\""), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -710,7 +722,14 @@ namespace Easy_Disk_Catalog_Maker
         {
             var mediaInfo = new MediaInfo();
             mediaInfo.Open(fileName);
-            return mediaInfo.Inform();
+            try
+            {
+                return mediaInfo.Inform();
+            }
+            finally
+            {
+                mediaInfo.Close();
+            }
         }
 
         private static string ExecuteFFprobeProcess(string arguments)
@@ -776,7 +795,7 @@ namespace Easy_Disk_Catalog_Maker
             {
                 var outFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".png");
                 ExecuteFFmpegProcess(
-                    $"-ss \"{duration}\" -i \"{fileName}\" -frames:v 1 \"{outFile}\"");
+                    $"-ss \"{duration.ToString(CultureInfo.InvariantCulture)}\" -i \"{fileName}\" -frames:v 1 \"{outFile}\"");
                 var preview = File.ReadAllBytes(outFile);
                 File.Delete(outFile);
 
@@ -847,7 +866,7 @@ namespace Easy_Disk_Catalog_Maker
                         if (i == 1)
                             return null;
                     }
-                    command += $"-ss {seconds} -t {Properties.Settings.Default.VideoPreviewGifLength} -i \"{fileName}\" ";
+                    command += $"-ss {seconds.ToString(CultureInfo.InvariantCulture)} -t {Properties.Settings.Default.VideoPreviewGifLength} -i \"{fileName}\" ";
                 }
 
                 command += "-filter_complex \"";
@@ -866,7 +885,7 @@ namespace Easy_Disk_Catalog_Maker
                 if (from == 0 || from + gifLength > duration)
                     return null;
                 ExecuteFFmpegProcess(
-                $"-ss {from} -t {gifLength} -i \"{fileName}\" -vf \"fps = 10,scale = {Properties.Settings.Default.VideoPreviewGifResolution}:-1:flags = lanczos,split[s0][s1];[s0] palettegen[p];[s1] [p] paletteuse\" -loop 0 \"{outFile}\"");
+                $"-ss {from.ToString(CultureInfo.InvariantCulture)} -t {gifLength} -i \"{fileName}\" -vf \"fps = 10,scale = {Properties.Settings.Default.VideoPreviewGifResolution}:-1:flags = lanczos,split[s0][s1];[s0] palettegen[p];[s1] [p] paletteuse\" -loop 0 \"{outFile}\"");
             }
 
             var preview = File.ReadAllBytes(outFile);

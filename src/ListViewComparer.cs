@@ -21,8 +21,8 @@ internal class ListViewComparer : IComparer
     public ListViewComparer(OLVColumn olvColumn, SortOrder sortOrder)
     {
         _sortOrder = sortOrder;
-        // The subitem index is the column's display position.
-        _columnnumber = olvColumn.DisplayIndex;
+        // The subitem index is the column's index, whatever its display position.
+        _columnnumber = olvColumn.Index;
     }
 
     public int Compare(object x, object y)

@@ -8,7 +8,7 @@ namespace Easy_Disk_Catalog_Maker
 {
     /// <summary>
     /// Access to the catalog file. An instance made with transaction true keeps one connection
-    /// and transaction open until CommitTransaction; otherwise each call opens its own connection.
+    /// and transaction open until CommitTransaction or RollbackTransaction; otherwise each call opens its own connection.
     /// </summary>
     public class SQLiteDatabase
     {
@@ -158,6 +158,12 @@ namespace Easy_Disk_Catalog_Maker
         public void CommitTransaction()
         {
             _transaction?.Commit();
+            _connection?.Close();
+        }
+
+        public void RollbackTransaction()
+        {
+            _transaction?.Rollback();
             _connection?.Close();
         }
 

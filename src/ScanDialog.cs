@@ -118,7 +118,7 @@ namespace Easy_Disk_Catalog_Maker
             if (update != null)
             {
                 previous.GetStructure();
-                previous.GetFilesWithContent();
+                previous.GetFilesWithContent(Path.GetPathRoot(ScannedDisk.DriveLetter));
             }
 
             var directory = new DirectoryInfo(ScannedDisk.DriveLetter);
@@ -304,7 +304,7 @@ namespace Easy_Disk_Catalog_Maker
                 if (file.InCollection(Disk.PreviousFilesWithPreview))
                 {
                     file.Preview = Disk.PreviousFilesWithPreview[file.Path].Preview;
-                    Disk.PreviewsToKeep.Add(file.Path);
+                    Disk.PreviewsToKeep.Add(Disk.PreviousFilesWithPreview[file.Path].Path);
                 }
                 else if (filePath != null && Settings.Default.PreviewFileExtensions.Contains(file.Extension) &&
                          (!inArchive || Settings.Default.PreviewsFromSelectedArchives))

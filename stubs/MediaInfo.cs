@@ -13,6 +13,7 @@ public class MediaInfo
     [DllImport(Lib)] private static extern IntPtr MediaInfo_New();
     [DllImport(Lib)] private static extern void MediaInfo_Delete(IntPtr handle);
     [DllImport(Lib)] private static extern UIntPtr MediaInfo_Open(IntPtr handle, byte[] fileName);
+    [DllImport(Lib)] private static extern void MediaInfo_Close(IntPtr handle);
     [DllImport(Lib)] private static extern IntPtr MediaInfo_Inform(IntPtr handle, UIntPtr reserved);
     [DllImport(Lib)] private static extern IntPtr MediaInfo_Get(IntPtr handle, int streamKind, UIntPtr streamNumber, byte[] parameter, int kindOfInfo, int kindOfSearch);
 
@@ -37,6 +38,8 @@ public class MediaInfo
     }
 
     public int Open(string fileName) => (int)MediaInfo_Open(_handle, ToWide(fileName));
+
+    public void Close() => MediaInfo_Close(_handle);
 
     public string Inform() => FromWide(MediaInfo_Inform(_handle, UIntPtr.Zero));
 

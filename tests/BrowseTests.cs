@@ -110,6 +110,16 @@ namespace Tests
             // Natural order: file9 before file10.
             Files.Sort(Field<OLVColumn>("olvColumnName"), SortOrder.Ascending);
             Assert.Equal(new[] {"file9.txt", "file10.txt", "Photos"}, Names);
+
+            // A column dragged to another place still sorts by its own text.
+            Field<OLVColumn>("olvColumnName").DisplayIndex = 2;
+            Files.Sort(Field<OLVColumn>("olvColumnName"), SortOrder.Ascending);
+            Assert.Equal(new[] {"file9.txt", "file10.txt", "Photos"}, Names);
+
+            // Text set before a filter box is created shows its clear button once it is.
+            var box = new FilterTextBox {Text = "file"};
+            _form.Controls.Add(box);
+            Assert.True(box.Controls.OfType<Button>().Single().Visible);
         }
 
         [Fact]

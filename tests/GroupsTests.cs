@@ -67,6 +67,12 @@ namespace Tests
                 Assert.Equal(new[] {"Music", "Music\\Rock"}, Group.Categories.Values.Select(g => g.Path).OrderBy(p => p));
                 Assert.Equal("loud", Group.Categories[rock.ID].Comment);
 
+                // Renaming a parent gives its cached child the new path.
+                var rename = new AddGroup(Group.Categories[music.ID]);
+                TestCatalog.Field<TextBox>(rename, "textBoxName").Text = "Songs";
+                TestCatalog.Call(rename, "ButtonOkClick", null, EventArgs.Empty);
+                Assert.Equal("Songs\\Rock", Group.Categories[rock.ID].Path);
+
                 // Locations take the same dialog into their own table.
                 Group.GetGroups(Group.GroupBy.Location);
                 var shelf = AddGroup("Shelf", 0, Group.GroupBy.Location);

@@ -1,8 +1,11 @@
 using System;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Easy_Disk_Catalog_Maker;
 using SharpCompress.Common;
 using SharpCompress.Writers;
@@ -112,6 +115,42 @@ namespace Tests
                 Assert.Null(Find(after, "pack.zip"));
                 Assert.NotNull(Find(after, "new.txt"));
                 Assert.Equal(0, new SQLiteDatabase(false).GetDataTable("SELECT * FROM Folders WHERE Name = 'inner'").Rows.Count);
+
+                // A disk rescanned under another drive letter finds its files' metadata under their new paths.
+                Disk.PreviousFilesWithMetadata.Clear();
+                var moved = new FileSystemObject();
+                moved.SubFiles.Add(new FileSystemObject {Path = @"D:\docs\notes.txt", Metadata = "Codec: none"});
+                moved.GetFilesWithContent(@"E:\");
+                Assert.Equal(new[] {@"E:\docs\notes.txt"}, Disk.PreviousFilesWithMetadata.Keys);
+            }
+        }
+
+        [Fact]
+        public void VideoPreviewsAreMadeWhereTheDecimalSeparatorIsAComma()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            using (var catalog = new TestCatalog())
+            {
+                var folder = Directory.CreateDirectory(Path.Combine(catalog.Folder, "Videos")).FullName;
+                // MediaInfo gives the mkv's duration as "2000.000000" ms and none for the ogv, whose
+                // duration is then ffprobe's "2.000000" s.
+                foreach (var name in new[] {"clip.mkv", "clip.ogv"})
+                {
+                    Process.Start("ffmpeg", $"-loglevel error -f lavfi -i testsrc=duration=2:size=64x48:rate=25 -pix_fmt yuv420p \"{Path.Combine(folder, name)}\"")
+                        .WaitForExit();
+                }
+
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                try
+                {
+                    new ScanDialog(folder).Scan(null);
+                    Assert.EndsWith(".png", Find(Tree(Disk.GetDisks().Single()), "clip.mkv").Preview);
+                    Assert.Equal(2.0, HelperMethods.GetVideoDuration(Path.Combine(folder, "clip.ogv")));
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                }
             }
         }
 
