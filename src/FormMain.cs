@@ -299,12 +299,12 @@ namespace Easy_Disk_Catalog_Maker
 
         private void ShowInExplorerToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var tmsender = sender as ToolStripMenuItem;
+            var menuItem = sender as ToolStripMenuItem;
 
             // The menu item that raised the event decides the source: the folder tree's own menu
             // item reads the tree selection, and any other sender (including a non-menu sender)
             // reads the file list selection.
-            var file = (tmsender != null && tmsender.Equals(showInExplorerFolderToolStripMenuItem)
+            var file = (menuItem != null && menuItem.Equals(showInExplorerFolderToolStripMenuItem)
                 ? treeListViewFolders.SelectedObject
                 : listViewFiles.SelectedObject) as FileSystemObject;
 
@@ -602,14 +602,14 @@ namespace Easy_Disk_Catalog_Maker
         /// a node 3 with children 5 and 7, where 7 has child 9, gives [3, 5, 7, 9]. This lets a
         /// parent category also match disks filed under its subcategories.
         /// </summary>
-        private static List<long> GetNodeTags(TreeNode treeNode)
+        private static List<long> GetGroupIDs(TreeNode treeNode)
         {
-            var groups = (Group) treeNode.Tag;
-            var ids = new List<long> {groups.ID};
+            var group = (Group) treeNode.Tag;
+            var ids = new List<long> {group.ID};
 
-            foreach (TreeNode treeNode1 in treeNode.Nodes)
+            foreach (TreeNode childNode in treeNode.Nodes)
             {
-                ids.AddRange(GetNodeTags(treeNode1));
+                ids.AddRange(GetGroupIDs(childNode));
             }
 
             return ids;
@@ -642,7 +642,7 @@ namespace Easy_Disk_Catalog_Maker
                 return;
             }
 
-            var ids = GetNodeTags(e.Node).ToArray();
+            var ids = GetGroupIDs(e.Node).ToArray();
             // If the disk selected now falls outside the new filter, its folders, files and
             // preview are cleared so they no longer show a disk the user can no longer see.
             if (disk != null && !ids.Contains(disk.CategoryID))
@@ -657,8 +657,8 @@ namespace Easy_Disk_Catalog_Maker
 
             objectListViewDisks.ModelFilter = new ModelFilter(x =>
             {
-                var disk1 = (Disk) x;
-                return ids.Any(id => id.Equals(disk1.CategoryID));
+                var listedDisk = (Disk) x;
+                return ids.Any(id => id.Equals(listedDisk.CategoryID));
             });
             // An empty filtered list resets the remembered disk, so the next selection is treated
             // as a new disk, and leaves no disk for the toolbar buttons.
@@ -850,7 +850,7 @@ namespace Easy_Disk_Catalog_Maker
                 return;
             }
 
-            var ids = GetNodeTags(e.Node).ToArray();
+            var ids = GetGroupIDs(e.Node).ToArray();
             if (disk != null && !ids.Contains(disk.LocationID))
             {
                 treeListViewFolders.SetObjects(null);
@@ -863,8 +863,8 @@ namespace Easy_Disk_Catalog_Maker
 
             objectListViewDisks.ModelFilter = new ModelFilter(x =>
             {
-                var disk1 = (Disk) x;
-                return ids.Any(id => id.Equals(disk1.LocationID));
+                var listedDisk = (Disk) x;
+                return ids.Any(id => id.Equals(listedDisk.LocationID));
             });
             if (objectListViewDisks.Items.Count.Equals(0))
             {
@@ -983,8 +983,8 @@ namespace Easy_Disk_Catalog_Maker
 
                 objectListViewDisks.ModelFilter = new ModelFilter(x =>
                 {
-                    var disk1 = (Disk) x;
-                    return contact.ID.Equals(disk1.ContactID);
+                    var listedDisk = (Disk) x;
+                    return contact.ID.Equals(listedDisk.ContactID);
                 });
             }
             else
