@@ -93,8 +93,8 @@ namespace Easy_Disk_Catalog_Maker
 
         public static bool IsTempFull()
         {
-            var outInfo = new DriveInfo(Path.GetPathRoot(Path.GetTempPath()));
-            return outInfo.AvailableFreeSpace < 500 * 1048576;
+            var tempDrive = new DriveInfo(Path.GetPathRoot(Path.GetTempPath()));
+            return tempDrive.AvailableFreeSpace < 500 * 1048576;
         }
 
         public static bool IsDiskFull(Exception exception)
@@ -201,12 +201,12 @@ namespace Easy_Disk_Catalog_Maker
                                                                                     $"where Name='{disk["Name"]}'")
                                             .Get().GetEnumerator();
                                     logicalDisks.MoveNext();
-                                    ManagementObject dis = (ManagementObject)logicalDisks.Current;
+                                    ManagementObject logicalDisk = (ManagementObject)logicalDisks.Current;
 
                                     if (drive["MediaType"] != null && drive["MediaType"].ToString().ToLowerInvariant().Contains("external")
                                         || drive["InterfaceType"] != null && drive["InterfaceType"].ToString().ToLowerInvariant().Contains("usb"))
                                     {
-                                        result.Add(string.Format("{0}\\", dis["DeviceID"]));
+                                        result.Add(string.Format("{0}\\", logicalDisk["DeviceID"]));
                                         break;
                                     }
                                 }
@@ -787,7 +787,7 @@ namespace Easy_Disk_Catalog_Maker
         }
 
         /// <summary>
-        /// Generate snapshot image from a video file ar the time specified in the duration parameter.
+        /// Generate snapshot image from a video file at the time specified in the duration parameter.
         /// </summary>
         public static byte[] GetVideoSnapshot(string fileName, double duration)
         {
@@ -815,7 +815,7 @@ namespace Easy_Disk_Catalog_Maker
         }
 
         /// <summary>
-        /// Generate snapshot image from a video file ar the time specified in the settings.
+        /// Generate snapshot image from a video file at the time specified in the settings.
         /// </summary>
         public static byte[] GetVideoSnapshot(string fileName)
         {
@@ -846,19 +846,19 @@ namespace Easy_Disk_Catalog_Maker
                 throw new ExternalException();
             }
 
-            var duration = HelperMethods.GetVideoDuration(fileName);
+            var duration = GetVideoDuration(fileName);
             var gifLength = Properties.Settings.Default.VideoPreviewGifLength;
             if (duration <= 0)
             {
                 return null;
             }
-                var outFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".gif");
+            var outFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".gif");
             if (Properties.Settings.Default.VideoPreviewGifFromDifferentParts)
             {
-                var gifNumber = Properties.Settings.Default.VideoPreviewGifNumberOfParts;
-                var step = duration / (gifNumber + 1);
+                var numberOfParts = Properties.Settings.Default.VideoPreviewGifNumberOfParts;
+                var step = duration / (numberOfParts + 1);
                 var command = "";
-                for (int i = 1; i < gifNumber + 1; i++)
+                for (int i = 1; i < numberOfParts + 1; i++)
                 {
                     var seconds = i * step;
                     if (seconds == 0 || seconds + gifLength > duration)
@@ -866,15 +866,15 @@ namespace Easy_Disk_Catalog_Maker
                         if (i == 1)
                             return null;
                     }
-                    command += $"-ss {seconds.ToString(CultureInfo.InvariantCulture)} -t {Properties.Settings.Default.VideoPreviewGifLength} -i \"{fileName}\" ";
+                    command += $"-ss {seconds.ToString(CultureInfo.InvariantCulture)} -t {gifLength} -i \"{fileName}\" ";
                 }
 
                 command += "-filter_complex \"";
-                for (int i = 0; i < gifNumber; i++)
+                for (int i = 0; i < numberOfParts; i++)
                 {
                     command += $"[{i}:v] ";
                 }
-                command += $"concat=n={gifNumber}:v=1:a=0, fps=10, scale={Properties.Settings.Default.VideoPreviewGifResolution}:-1:flags=lanczos, split[s0][s1];[s0] palettegen[p];[s1][p] paletteuse [v]\" -map \"[v]\" -loop 0 -r 10 \"{outFile}\"";
+                command += $"concat=n={numberOfParts}:v=1:a=0, fps=10, scale={Properties.Settings.Default.VideoPreviewGifResolution}:-1:flags=lanczos, split[s0][s1];[s0] palettegen[p];[s1][p] paletteuse [v]\" -map \"[v]\" -loop 0 -r 10 \"{outFile}\"";
 
                 ExecuteFFmpegProcess(command);
             }
