@@ -91,8 +91,8 @@ namespace Easy_Disk_Catalog_Maker
                 treeNode = new TreeNode(category.Name) { Tag = category.ID };
             }
 
-            var childs = Group.Categories.Values.Where(childCategory => childCategory.ParentID.Equals(category.ID));
-            foreach (var child in childs)
+            var children = Group.Categories.Values.Where(childCategory => childCategory.ParentID.Equals(category.ID));
+            foreach (var child in children)
             {
                 treeNode.Nodes.Add(GetCategoryNodes(child, categoryID, includeCount, ref disksCount));
             }
@@ -111,16 +111,16 @@ namespace Easy_Disk_Catalog_Maker
             return treeNode;
         }
 
-        public static void GenerateComboBoxCategories(ComboTreeBox treeViewCategories, long categoryID = 0, bool includeRoot = false)
+        public static void GenerateComboBoxCategories(ComboTreeBox comboTreeBoxCategories, long categoryID = 0, bool includeRoot = false)
         {
-            GetCategoryComboBoxIcons(treeViewCategories);
+            GetCategoryComboBoxIcons(comboTreeBoxCategories);
 
             if (Group.Categories == null)
             {
                 Group.GetGroups(Group.GroupBy.Category);
             }
 
-            treeViewCategories.Nodes.Clear();
+            comboTreeBoxCategories.Nodes.Clear();
 
             ComboTreeNode root;
             if (includeRoot)
@@ -133,7 +133,7 @@ namespace Easy_Disk_Catalog_Maker
                 root = new ComboTreeNode("Uncategorized") { Tag = 0 };
             }
 
-            treeViewCategories.Nodes.Add(root);
+            comboTreeBoxCategories.Nodes.Add(root);
             var parents = Group.Categories.Values.Where(category => category.ParentID.Equals(0));
             foreach (var category in parents)
             {
@@ -143,27 +143,27 @@ namespace Easy_Disk_Catalog_Maker
                 }
                 else
                 {
-                    treeViewCategories.Nodes.Add(GetCategoryComboBoxNodes(category, categoryID));
+                    comboTreeBoxCategories.Nodes.Add(GetCategoryComboBoxNodes(category, categoryID));
                 }
             }
 
             if (!categoryID.Equals(0))
             {
-                treeViewCategories.SelectedNode = _selectedComboTreeNode;
+                comboTreeBoxCategories.SelectedNode = _selectedComboTreeNode;
             }
             else
             {
-                treeViewCategories.SelectedNode = treeViewCategories.Nodes[0];
+                comboTreeBoxCategories.SelectedNode = comboTreeBoxCategories.Nodes[0];
             }
-            treeViewCategories.ExpandAll();
+            comboTreeBoxCategories.ExpandAll();
         }
 
         private static ComboTreeNode GetCategoryComboBoxNodes(Group category, long categoryID)
         {
             var treeNode = new ComboTreeNode(category.Name) { Tag = category.ID };
 
-            var childs = Group.Categories.Values.Where(childCategory => childCategory.ParentID.Equals(category.ID));
-            foreach (var child in childs)
+            var children = Group.Categories.Values.Where(childCategory => childCategory.ParentID.Equals(category.ID));
+            foreach (var child in children)
             {
                 treeNode.Nodes.Add(GetCategoryComboBoxNodes(child, categoryID));
             }
@@ -252,8 +252,8 @@ namespace Easy_Disk_Catalog_Maker
                 treeNode = new TreeNode(location.Name) { Tag = location.ID };
             }
 
-            var childs = Group.Locations.Values.Where(childLocation => childLocation.ParentID.Equals(location.ID));
-            foreach (var child in childs)
+            var children = Group.Locations.Values.Where(childLocation => childLocation.ParentID.Equals(location.ID));
+            foreach (var child in children)
             {
                 treeNode.Nodes.Add(GetLocationNodes(child, locationID, includeCount, ref disksCount));
             }
@@ -271,16 +271,16 @@ namespace Easy_Disk_Catalog_Maker
 
             return treeNode;
         }
-        public static void GenerateComboBoxLocations(ComboTreeBox treeViewLocations, long locationID = 0, bool includeRoot = false)
+        public static void GenerateComboBoxLocations(ComboTreeBox comboTreeBoxLocations, long locationID = 0, bool includeRoot = false)
         {
-            GetLocationComboBoxIcons(treeViewLocations);
+            GetLocationComboBoxIcons(comboTreeBoxLocations);
 
             if (Group.Locations == null)
             {
                 Group.GetGroups(Group.GroupBy.Location);
             }
 
-            treeViewLocations.Nodes.Clear();
+            comboTreeBoxLocations.Nodes.Clear();
 
             ComboTreeNode root;
             if (includeRoot)
@@ -293,7 +293,7 @@ namespace Easy_Disk_Catalog_Maker
                 root = new ComboTreeNode("Unknown") { Tag = 0 };
             }
 
-            treeViewLocations.Nodes.Add(root);
+            comboTreeBoxLocations.Nodes.Add(root);
             var parents = Group.Locations.Values.Where(location => location.ParentID.Equals(0));
             foreach (var location in parents)
             {
@@ -303,27 +303,27 @@ namespace Easy_Disk_Catalog_Maker
                 }
                 else
                 {
-                    treeViewLocations.Nodes.Add(GetLocationComboBoxNodes(location, locationID));
+                    comboTreeBoxLocations.Nodes.Add(GetLocationComboBoxNodes(location, locationID));
                 }
             }
 
             if (!locationID.Equals(0))
             {
-                treeViewLocations.SelectedNode = _selectedComboTreeNode;
+                comboTreeBoxLocations.SelectedNode = _selectedComboTreeNode;
             }
             else
             {
-                treeViewLocations.SelectedNode = treeViewLocations.Nodes[0];
+                comboTreeBoxLocations.SelectedNode = comboTreeBoxLocations.Nodes[0];
             }
-            treeViewLocations.ExpandAll();
+            comboTreeBoxLocations.ExpandAll();
         }
 
         private static ComboTreeNode GetLocationComboBoxNodes(Group location, long locationID)
         {
             var treeNode = new ComboTreeNode(location.Name) { Tag = location.ID };
 
-            var childs = Group.Locations.Values.Where(childLocation => childLocation.ParentID.Equals(location.ID));
-            foreach (var child in childs)
+            var children = Group.Locations.Values.Where(childLocation => childLocation.ParentID.Equals(location.ID));
+            foreach (var child in children)
             {
                 treeNode.Nodes.Add(GetLocationComboBoxNodes(child, locationID));
             }
@@ -428,17 +428,17 @@ namespace Easy_Disk_Catalog_Maker
             treeView.ImageList = imageList;
         }
 
-        public static void GetCategoryComboBoxIcons(ComboTreeBox treeView)
+        public static void GetCategoryComboBoxIcons(ComboTreeBox comboTreeBox)
         {
             var imageList = new ImageList() { ImageSize = new Size(16, 16), ColorDepth = ColorDepth.Depth32Bit };
             imageList.Images.Add(Properties.Resources.storage_small);
-            treeView.Images = imageList;
+            comboTreeBox.Images = imageList;
         }
-        public static void GetLocationComboBoxIcons(ComboTreeBox treeView)
+        public static void GetLocationComboBoxIcons(ComboTreeBox comboTreeBox)
         {
             var imageList = new ImageList() { ImageSize = new Size(16, 16), ColorDepth = ColorDepth.Depth32Bit };
             imageList.Images.Add(Properties.Resources.server_stanchion_small);
-            treeView.Images = imageList;
+            comboTreeBox.Images = imageList;
         }
     }
 }
