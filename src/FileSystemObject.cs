@@ -79,7 +79,7 @@ namespace Easy_Disk_Catalog_Maker
         {
             SQLiteDatabase sqLiteDatabase = new SQLiteDatabase(false);
 
-            Dictionary<long, FileSystemObject> Folders = new Dictionary<long, FileSystemObject>();
+            Dictionary<long, FileSystemObject> folders;
 
             string query;
 
@@ -95,7 +95,7 @@ namespace Easy_Disk_Catalog_Maker
 
                 // ToDictionary throws if two rows share an id. Rows are trusted to have unique ids
                 // within one disk.
-                Folders = folderTable.Rows.Cast<DataRow>().Select(dataRow => new FileSystemObject()
+                folders = folderTable.Rows.Cast<DataRow>().Select(dataRow => new FileSystemObject()
                 {
                     ID = long.Parse(dataRow["id"].ToString()),
                     ParentID = long.Parse(dataRow["ParentID"].ToString()),
@@ -124,7 +124,7 @@ namespace Easy_Disk_Catalog_Maker
             }
 
             //Link the folders together;
-            foreach (FileSystemObject fileSystemObject in Folders.Values)
+            foreach (FileSystemObject fileSystemObject in folders.Values)
             {
                 // A ParentID of 0 marks a top-level folder of the disk. Folders whose parent is
                 // not among the loaded rows are silently left out of the tree.
@@ -132,13 +132,13 @@ namespace Easy_Disk_Catalog_Maker
                 {
                     SubFolders.Add(fileSystemObject);
                 }
-                else if (Folders.ContainsKey(fileSystemObject.ParentID))
+                else if (folders.ContainsKey(fileSystemObject.ParentID))
                 {
                     // Linking happens only after every folder is in the dictionary, so the order
                     // of the rows does not matter for correctness, even though the query sorts by
                     // ParentID. Because children are added to the parent's list, the parent
                     // instances must be the same objects as the dictionary values.
-                    Folders[fileSystemObject.ParentID].SubFolders.Add(fileSystemObject);
+                    folders[fileSystemObject.ParentID].SubFolders.Add(fileSystemObject);
                 }
             }
 
@@ -199,9 +199,9 @@ namespace Easy_Disk_Catalog_Maker
                     {
                         SubFiles.Add(fileSystemObject);
                     }
-                    else if (Folders.ContainsKey(fileSystemObject.ParentID))
+                    else if (folders.ContainsKey(fileSystemObject.ParentID))
                     {
-                        Folders[fileSystemObject.ParentID].SubFiles.Add(fileSystemObject);
+                        folders[fileSystemObject.ParentID].SubFiles.Add(fileSystemObject);
                     }
                 }
             }
@@ -649,14 +649,14 @@ namespace Easy_Disk_Catalog_Maker
                 // Null or empty input always gives "File", so Substring(1) below never runs on an
                 // empty string.
                 if (string.IsNullOrEmpty(fileExt)) return "File";
-                using Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(fileExt);
-                if (rk != null && rk.GetValue(null) != null)
+                using Microsoft.Win32.RegistryKey extensionKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(fileExt);
+                if (extensionKey != null && extensionKey.GetValue(null) != null)
                 {
-                    string key = rk.GetValue(null).ToString();
-                    using Microsoft.Win32.RegistryKey rk2 = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(key);
+                    string progID = extensionKey.GetValue(null).ToString();
+                    using Microsoft.Win32.RegistryKey progIDKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(progID);
 
-                    if (rk2 != null && rk2.GetValue(null) != null)
-                        return rk2.GetValue(null).ToString();
+                    if (progIDKey != null && progIDKey.GetValue(null) != null)
+                        return progIDKey.GetValue(null).ToString();
                 }
                 // When the registry has no entry, a name is built from the extension. For example,
                 // ".xyz" becomes "XYZ File". Input without a leading dot loses its first
@@ -703,13 +703,13 @@ namespace Easy_Disk_Catalog_Maker
         {
             foreach (FileSystemObject fileSystemObject in SubFolders)
             {
-                records.Add(fileSystemObject.createCsvRecord());
+                records.Add(fileSystemObject.CreateCsvRecord());
                 fileSystemObject.Export(ref records);
             }
 
             foreach (FileSystemObject fileSystemObject in SubFiles)
             {
-                records.Add(fileSystemObject.createCsvRecord());
+                records.Add(fileSystemObject.CreateCsvRecord());
             }
         }
 
@@ -751,7 +751,7 @@ namespace Easy_Disk_Catalog_Maker
             return path;
         }
 
-        public object createCsvRecord()
+        public object CreateCsvRecord()
         {
             return new
             {
