@@ -93,7 +93,7 @@ namespace Easy_Disk_Catalog_Maker
                     "Comment", SecurityElement.Escape(Comment)
                 }
             };
-            return sqLiteDatabase.Update("Contacts", updatedContactData, " id = '" + ID.ToString() + "'");
+            return sqLiteDatabase.Update("Contacts", updatedContactData, " id = '" + ID + "'");
         }
 
         /// <summary>

@@ -60,14 +60,14 @@ namespace Easy_Disk_Catalog_Maker
             }
             else if (Locations == null) Locations = new Dictionary<long, Group>();
 
-            foreach (DataRow categoryRow in parentDataTable.Rows)
+            foreach (DataRow row in parentDataTable.Rows)
             {
                 var group = new Group(groupBy)
                     {
-                        ID = long.Parse(categoryRow["id"].ToString()),
-                        ParentID = long.Parse(categoryRow["ParentID"].ToString()),
-                        Name = SQLiteDatabase.RetrieveOriginal(categoryRow["Name"].ToString()),
-                        Comment = SQLiteDatabase.RetrieveOriginal(categoryRow["Comment"].ToString())
+                        ID = long.Parse(row["id"].ToString()),
+                        ParentID = long.Parse(row["ParentID"].ToString()),
+                        Name = SQLiteDatabase.RetrieveOriginal(row["Name"].ToString()),
+                        Comment = SQLiteDatabase.RetrieveOriginal(row["Comment"].ToString())
                     };
                 // Path is set before recursing because children build theirs from it, e.g. "Music"
                 // then "Music\Rock".
@@ -150,7 +150,7 @@ namespace Easy_Disk_Catalog_Maker
             }
             UpdateChildPaths(this);
 
-            return sqLiteDatabase.Update(_table, updatedGroupData, " id = '" + ID.ToString() + "'");
+            return sqLiteDatabase.Update(_table, updatedGroupData, " id = '" + ID + "'");
         }
 
         /// <summary>
@@ -160,10 +160,10 @@ namespace Easy_Disk_Catalog_Maker
         public bool RemoveGroup()
         {
             var categoryOrLocation = GroupType.Equals(GroupBy.Category) ? "Category" : "Location";
-            var dResult = MessageBox.Show($"Do you want to delete all the disks in this {categoryOrLocation}?",
+            var result = MessageBox.Show($"Do you want to delete all the disks in this {categoryOrLocation}?",
                 $"Delete {categoryOrLocation}", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 
-            if (dResult.Equals(DialogResult.Cancel))
+            if (result.Equals(DialogResult.Cancel))
                 return false;
 
             var sqLiteDatabase = new SQLiteDatabase(true);
@@ -175,19 +175,18 @@ namespace Easy_Disk_Catalog_Maker
                 return false;
             }
 
-            var childrenToDelete = new long[] {ID};
             // Descendants are collected before the loop deletes rows by ParentID, because after
             // that they could no longer be found.
-            var idsToDelete = GetChildren(sqLiteDatabase, ID).Concat(childrenToDelete).ToArray();
+            var idsToDelete = GetChildren(sqLiteDatabase, ID).Concat(new[] {ID}).ToArray();
 
-            foreach (var delete in idsToDelete)
+            foreach (var id in idsToDelete)
             {
-                sqLiteDatabase.Delete(_table, $" ParentID = '{delete}'");
-                if (GroupType.Equals(GroupBy.Category)) Categories.Remove(delete);
-                else Locations.Remove(delete);
+                sqLiteDatabase.Delete(_table, $" ParentID = '{id}'");
+                if (GroupType.Equals(GroupBy.Category)) Categories.Remove(id);
+                else Locations.Remove(id);
             }
 
-            if (dResult.Equals(DialogResult.Yes))
+            if (result.Equals(DialogResult.Yes))
             {
                 foreach (var id in idsToDelete)
                 {
@@ -223,12 +222,12 @@ namespace Easy_Disk_Catalog_Maker
             var dataTable = sqLiteDatabase.GetDataTable($"Select id from {_table} WHERE ParentID = '{id}'");
             var children = new List<long>();
             children.AddRange(dataTable.Rows.Cast<DataRow>().Select(dataRow => long.Parse(dataRow["id"].ToString())));
-            IEnumerable<long> grandChildren = children;
+            IEnumerable<long> descendants = children;
             foreach (var child in children)
             {
-                grandChildren = grandChildren.Concat(GetChildren(sqLiteDatabase, child));
+                descendants = descendants.Concat(GetChildren(sqLiteDatabase, child));
             }
-            return grandChildren;
+            return descendants;
         }
     }
 }
