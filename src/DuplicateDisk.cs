@@ -76,8 +76,8 @@ public class DuplicateDisk : Form
         // Groups scans by month, so a scan on 17 March falls under 1 March of that year.
         olvColumnScanDate.GroupKeyGetter = rowObject =>
         {
-            var d = (Disk)rowObject;
-            return new DateTime(d.ScanDate.Year, d.ScanDate.Month, 1);
+            var disk = (Disk)rowObject;
+            return new DateTime(disk.ScanDate.Year, disk.ScanDate.Month, 1);
         };
 
         // ID 0 means no category and is shown as empty text instead of being looked up.

@@ -10,7 +10,7 @@ namespace Easy_Disk_Catalog_Maker;
 /// </summary>
 internal class ListViewComparer : IComparer
 {
-    private readonly int _columnnumber;
+    private readonly int _columnIndex;
     private readonly SortOrder _sortOrder;
 
     /// <summary>
@@ -22,23 +22,23 @@ internal class ListViewComparer : IComparer
     {
         _sortOrder = sortOrder;
         // The subitem index is the column's index, whatever its display position.
-        _columnnumber = olvColumn.Index;
+        _columnIndex = olvColumn.Index;
     }
 
     public int Compare(object x, object y)
     {
-        var listviewX = x as ListViewItem;
-        var listviewY = y as ListViewItem;
+        var itemX = x as ListViewItem;
+        var itemY = y as ListViewItem;
 
-        if (listviewX == null || listviewY == null)
+        if (itemX == null || itemY == null)
             return 0;
 
         // An item with too few subitems compares as empty text.
-        var collumnX = listviewX.SubItems.Count <= _columnnumber ? "" : listviewX.SubItems[_columnnumber].Text;
-        var collumnY = listviewY.SubItems.Count <= _columnnumber ? "" : listviewY.SubItems[_columnnumber].Text;
+        var textX = itemX.SubItems.Count <= _columnIndex ? "" : itemX.SubItems[_columnIndex].Text;
+        var textY = itemY.SubItems.Count <= _columnIndex ? "" : itemY.SubItems[_columnIndex].Text;
 
         // Descending order negates the natural comparison.
-        return _sortOrder == SortOrder.Ascending ? Compare(collumnX, collumnY) : -Compare(collumnX, collumnY);
+        return _sortOrder == SortOrder.Ascending ? Compare(textX, textY) : -Compare(textX, textY);
     }
 
     /// <summary>

@@ -29,8 +29,8 @@ namespace Easy_Disk_Catalog_Maker
                         // The bytes are copied into memory so the preview file is not held open.
                         // The stream stays undisposed because the image reads from it while it
                         // lives.
-                        var bitmap = new MemoryStream(File.ReadAllBytes(searchResult.Preview));
-                        imageBoxPreview.Image = System.Drawing.Image.FromStream(bitmap);
+                        var stream = new MemoryStream(File.ReadAllBytes(searchResult.Preview));
+                        imageBoxPreview.Image = System.Drawing.Image.FromStream(stream);
                     }
                     catch (Exception)
                     {
