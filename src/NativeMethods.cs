@@ -13,7 +13,7 @@ internal class NativeMethods
     internal const uint SW_RESTORE = 0x09;
 
     [DllImport("User32.dll")]
-    internal static extern int ShowWindow(IntPtr hWnd, uint Msg);
+    internal static extern int ShowWindow(IntPtr hWnd, uint nCmdShow);
 
     /// <summary>
     /// Sends a command string to a multimedia device; returns 0 on success.
