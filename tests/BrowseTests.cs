@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using BrightIdeasSoftware;
 using Easy_Disk_Catalog_Maker;
-using Easy_Disk_Catalog_Maker.Properties;
 using Xunit;
 
 namespace Tests
@@ -26,9 +25,7 @@ namespace Tests
             Add("Files", 0, "file10.txt", ".txt");
             Add("Files", 0, "file9.txt", ".txt");
             Add("Files", photos, "a.jpg", ".jpg");
-            Settings.Default.ConnectionString = "data source=" + _catalog.Path;
-            _form = new FormMain();
-            _form.Show();
+            _form = _catalog.ShowForm();
             Application.DoEvents();
         }
 

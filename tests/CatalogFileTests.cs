@@ -15,9 +15,7 @@ namespace Tests
 
         public CatalogFileTests()
         {
-            Settings.Default.ConnectionString = "data source=" + _catalog.Path;
-            _form = new FormMain();
-            _form.Show();
+            _form = _catalog.ShowForm();
         }
 
         public void Dispose()

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Easy_Disk_Catalog_Maker;
-using Easy_Disk_Catalog_Maker.Properties;
 using Xunit;
 
 namespace Tests
@@ -19,14 +18,6 @@ namespace Tests
             TestCatalog.Field<TextBox>(dialog, "textBoxName").Text = name;
             TestCatalog.Call(dialog, "ButtonOkClick", null, EventArgs.Empty);
             return dialog.Group;
-        }
-
-        private static FormMain ShowForm(TestCatalog catalog)
-        {
-            Settings.Default.ConnectionString = "data source=" + catalog.Path;
-            var form = new FormMain();
-            form.Show();
-            return form;
         }
 
         private static Point At(TreeNode node) => node.TreeView.PointToScreen(new Point(node.Bounds.X + 2, node.Bounds.Y + 2));
@@ -139,7 +130,7 @@ namespace Tests
                 var music = AddGroup("Music");
                 var jazz = AddGroup("Jazz");
                 TestCatalog.AddDisk("Backup");
-                var form = ShowForm(catalog);
+                var form = catalog.ShowForm();
                 var tree = TestCatalog.Field<TreeView>(form, "treeViewCategories");
 
                 Drop(form, tree, "TreeViewCategoriesDragDrop", Node(tree, jazz.ID), Disk.Disks.ToArray());
@@ -166,7 +157,7 @@ namespace Tests
             {
                 Group.GetGroups(Group.GroupBy.Category);
                 AddGroup("Music");
-                var form = ShowForm(catalog);
+                var form = catalog.ShowForm();
                 var tree = TestCatalog.Field<TreeView>(form, "treeViewCategories");
                 var remove = TestCatalog.Field<ToolStripMenuItem>(form, "removeCategoryToolStripMenuItem");
 

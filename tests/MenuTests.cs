@@ -18,9 +18,7 @@ namespace Tests
 
         public MenuTests()
         {
-            Settings.Default.ConnectionString = "data source=" + _catalog.Path;
-            _form = new FormMain();
-            _form.Show();
+            _form = _catalog.ShowForm();
         }
 
         public void Dispose()

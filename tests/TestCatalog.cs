@@ -59,6 +59,17 @@ namespace Tests
         }
 
         /// <summary>
+        /// The main window shown on this catalog, as a start with it in the settings opens it.
+        /// </summary>
+        public FormMain ShowForm()
+        {
+            Easy_Disk_Catalog_Maker.Properties.Settings.Default.ConnectionString = "data source=" + Path;
+            var form = new FormMain();
+            form.Show();
+            return form;
+        }
+
+        /// <summary>
         /// Runs the action with the explorer stand-in logging here, and returns the path or address it was given.
         /// </summary>
         public string Explorer(Action action)
