@@ -647,6 +647,7 @@ namespace Easy_Disk_Catalog_Maker
             // preview are cleared so they no longer show a disk the user can no longer see.
             if (disk != null && !ids.Contains(disk.CategoryID))
             {
+                _previousDiskID = 0;
                 treeListViewFolders.SetObjects(null);
                 listViewFiles.ClearObjects();
                 toolStripButtonProperties.Enabled = false;
@@ -748,6 +749,7 @@ namespace Easy_Disk_Catalog_Maker
             treeListViewFolders.EmptyListMsg = "";
             listViewFiles.EmptyListMsg = "";
             objectListViewDisks.EmptyListMsg = "";
+            _previousDiskID = 0;
             treeListViewFolders.SetObjects(null);
             listViewFiles.ClearObjects();
             objectListViewDisks.SetObjects(Disk.Disks);
@@ -819,6 +821,7 @@ namespace Easy_Disk_Catalog_Maker
             treeListViewFolders.EmptyListMsg = "";
             listViewFiles.EmptyListMsg = "";
             objectListViewDisks.EmptyListMsg = "";
+            _previousDiskID = 0;
             treeListViewFolders.SetObjects(null);
             listViewFiles.ClearObjects();
             objectListViewDisks.SetObjects(Disk.Disks);
@@ -853,6 +856,7 @@ namespace Easy_Disk_Catalog_Maker
             var ids = GetGroupIDs(e.Node).ToArray();
             if (disk != null && !ids.Contains(disk.LocationID))
             {
+                _previousDiskID = 0;
                 treeListViewFolders.SetObjects(null);
                 listViewFiles.ClearObjects();
                 toolStripButtonProperties.Enabled = false;
@@ -972,6 +976,7 @@ namespace Easy_Disk_Catalog_Maker
                 {
                     if (!disk.ContactID.Equals(contact.ID))
                     {
+                        _previousDiskID = 0;
                         treeListViewFolders.SetObjects(null);
                         listViewFiles.ClearObjects();
                         toolStripButtonProperties.Enabled = false;

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using BrightIdeasSoftware;
 using Easy_Disk_Catalog_Maker;
 using Xunit;
 
@@ -146,6 +147,32 @@ namespace Tests
 
                 Drop(form, tree, "TreeViewCategoriesDragDrop", tree.Nodes[0], Disk.Disks.ToArray());
                 Assert.Equal(0, Disk.Disks[0].CategoryID);
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void DiskHiddenByACategory_ShowsItsFoldersWhenSelectedAgain()
+        {
+            using (var catalog = new TestCatalog())
+            {
+                Group.GetGroups(Group.GroupBy.Category);
+                var music = AddGroup("Music");
+                TestCatalog.AddDisk("Filed", new Dictionary<string, string> {{"CategoryID", music.ID.ToString()}});
+                TestCatalog.AddDisk("Other");
+                var form = catalog.ShowForm();
+                var tree = TestCatalog.Field<TreeView>(form, "treeViewCategories");
+                var disks = TestCatalog.Field<ObjectListView>(form, "objectListViewDisks");
+                var folders = TestCatalog.Field<TreeListView>(form, "treeListViewFolders");
+                var other = Disk.Disks.Single(d => d.Name == "Other");
+
+                disks.SelectObject(other);
+                TestCatalog.Call(form, "ObjectListViewDisksSelectionChanged", null, EventArgs.Empty);
+                tree.SelectedNode = Node(tree, music.ID);
+                tree.SelectedNode = tree.Nodes[0];
+                disks.SelectObject(other);
+                TestCatalog.Call(form, "ObjectListViewDisksSelectionChanged", null, EventArgs.Empty);
+                Assert.Equal(new[] {"Other"}, folders.Objects.Cast<FileSystemObject>().Select(f => f.Name));
                 form.Dispose();
             }
         }
